@@ -1,0 +1,41 @@
+/// <summary>
+/// Values are stored by number. Removing a DEPRECATED entry would renumber every later value.
+/// </summary>
+public enum GlobalMaterialType
+{
+	Panel,
+	TextBackground,
+	DarkTextBackground,
+	SecondaryButtons,
+	SecondaryButtonsDisabled,
+	DEPRECATED3,
+	DEPRECATED1,
+	PanelBottom,
+	PanelSettingsButton,
+	PanelBottomButtonTop,
+	PanelBottomButtonColors,
+	HeaderMultiBuyButtonColors,
+	DEPRECATED2,
+	NextWorldButton,
+	StoryNotePopupBg,
+	NextWorldDisabled,
+	IconColors,
+	ButtonColors,
+	DisabledButtonColors,
+	DEPRECATED4,
+	IconClickedColors,
+	IconDisabledColors,
+	FastProgressAnimation,
+	SlowProgressAnimation,
+	CloudsInGarageAndStoryNote,
+	GarageLockedBg,
+	CoinActive,
+	CoinInactive,
+	SettingsFlagBg,
+	BlueSettingsButton,
+	ShopAndInappPopupBg,
+	DiamondActive,
+	DiamondInactive,
+	YellowSettingsButton,
+	PanelBottomDisabled
+}

@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+
+namespace IdleCore
+{
+    /// <summary>
+    /// Read-only front for the UI. It forwards to the progress and economy readers and maps fixed
+    /// boost slots: slot 0 is the fortune wheel and slot 1 is speed up.
+    /// </summary>
+    class UIReaderImpl : UIReader
+    {
+        private CurrentCycleProgressReader currentCycleProgressReader;
+        private BuildingsEconomyReader buildingsEconomyReader;
+        private UpgradesReader upgradesReader;
+
+        public UIReaderImpl(
+            CurrentCycleProgressReader currentCycleProgressReader, 
+            BuildingsEconomyReader buildingsEconomyReader,
+            UpgradesReader upgradesReader)
+        {
+            this.currentCycleProgressReader = currentCycleProgressReader;
+            this.buildingsEconomyReader = buildingsEconomyReader;
+            this.upgradesReader = upgradesReader;
+        }
+
+        public Cash GetCurrentCash()
+        {
+            return currentCycleProgressReader.GetCurrentCash();
+        }
+
+        public Cash GetTotalIncomes(bool withTemporaryBoosts = true)
+        {
+            return buildingsEconomyReader.GetTotalIncomes(withTemporaryBoosts);
+        }
+
+        public int GetBuildingLevel(int buildingID)
+        {
+            return currentCycleProgressReader.GetBuildingLevel(buildingID);
+        }
+
+        public Cash GetBuildingUpgradeCost(int buildingID, int count = 1)
+        {
+            return buildingsEconomyReader.GetBuildingUpgradeCost(buildingID, count);
+        }
+
+        public Cash GetBuildingIncome(int buildingID)
+        {
+            return buildingsEconomyReader.GetBuildingIncome(buildingID, true);
+        }
+
+        public double GetBuildingIncomeNormalizedProgress(int buildingID, int buildingLevel)
+        {
+            return buildingsEconomyReader.GetBuildingIncomeNormalizedProgress(buildingID, buildingLevel);
+        }
+
+        public double GetBuildingIncomeTime(int buildingID, int buildingLevel)
+        {
+            return buildingsEconomyReader.GetBuildingIncomeRequiredTime(buildingID, buildingLevel);
+        }
+
+        public Cash GetCurrentSessionIncome()
+        {
+            return currentCycleProgressReader.GetCurrentSessionIncome();
+        }
+
+        public double GetCurrentEngineersCount()
+            => currentCycleProgressReader.GetCurrentEngineersCount();
+
+        public int GetCurrentWorldID()
+            => currentCycleProgressReader.GetCurrentWorldID();
+
+        public double GetEngineersCountAfterReset()
+            => currentCycleProgressReader.GetEngineersCountAfterReset();
+
+        public int GetCurrentPremiumCash()
+            => currentCycleProgressReader.GetCurrentPremiumCash();
+
+        public List<Upgrade> GetNextNotUnlockedUpgrades()
+            => upgradesReader.GetNextNotUnlockedUpgrades();
+
+        public bool IsFortuneWheelBonusAvtive()
+            => currentCycleProgressReader.IsTemporaryBonusActive(0);
+
+        public int GetFortuneWheelMultiplier()
+            => currentCycleProgressReader.GetTemporaryBonusMultiplier(0);
+
+        public double GetFortuneWheelBonusTimeleft()
+            => currentCycleProgressReader.GetTemporaryBonusTimeLeft(0);
+
+        public double GetSpeedUpBonusTimeLeft()
+            => currentCycleProgressReader.GetTemporaryBonusTimeLeft(1);
+
+        public int GetPocketBoosterLevel()
+            => currentCycleProgressReader.GetPocketBoosterLevel();
+
+        public int GetWorldFirstBuildingAvailableUpgradesCount()
+        {
+            var worldID = GetCurrentWorldID();
+            // World 0 always reports 1 available upgrade without checking cash. Other worlds check
+            // their first building, whose ID is worldID * 10.
+            if(worldID == 0) return 1;
+            return buildingsEconomyReader.GetBuildingAvailableUpgradesCount(worldID * 10);
+        }
+
+        public string GetCurrentBuildingsLevelInformation()
+            => currentCycleProgressReader.GetCurrentBuildingsLevelInformation();
+
+        /// <summary>
+        /// Returns the bonus as a whole percent: level × UpgradeMultiplier × 100, truncated, so
+        /// levels 3 and 0.1 give 30. The cash upgrade level is the last list entry whatever
+        /// buildingID is passed.
+        /// </summary>
+        public int GetBuildingUpgradeBonus(int buildingID)
+        {
+            var increase = 0;
+            var buildingLevel = currentCycleProgressReader.GetUpgradeLevel(buildingID, UpgradeType.BuildingIncomeUpgrade);
+            increase += (int)(buildingLevel * DBs.CommonSettings.UpgradeMultiplier * 100);
+            var worldLevel = currentCycleProgressReader.GetUpgradeLevel(buildingID, UpgradeType.CashIncomeUpgrade);
+            increase += (int)(worldLevel * DBs.CommonSettings.UpgradeMultiplier * 100);
+
+            return increase; 
+        }
+
+        public int GetResetNumber()
+            => currentCycleProgressReader.GetResetNumber();
+
+        public bool WasSecondWorldSeen() => currentCycleProgressReader.WasSecondWorldSeen();
+    }
+}

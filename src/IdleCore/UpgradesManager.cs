@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System;
+using System.Linq;
+
+namespace IdleCore
+{
+    internal class UpgradesManager : UpgradesReader, UpgradesWriter
+    {
+        CurrentCycleProgressReader currentCycleProgressReader;
+        CurrentCycleProgressWriter currentCycleProgressWriter;
+        EconomyDefinitions economyDefinitions;
+        UpgradesManagement upgradesManagement;
+
+        public UpgradesManager(CurrentCycleProgressReader currentCycleProgressReader, CurrentCycleProgressWriter currentCycleProgressWriter, EconomyDefinitions economyDefinitions, UpgradesManagement upgradesManagement)
+        {
+            this.currentCycleProgressReader = currentCycleProgressReader;
+            this.currentCycleProgressWriter = currentCycleProgressWriter;
+            this.economyDefinitions = economyDefinitions;
+            this.upgradesManagement = upgradesManagement;
+        }
+
+        /// <summary>
+        /// Returns one entry per upgrade of the current world, sorted by next cost with the
+        /// cheapest first.
+        /// </summary>
+        public List<Upgrade> GetNextNotUnlockedUpgrades()
+        {
+            int worldID = CachedPlayerData.WorldID;
+
+            List<UpgradeInfo> upgradesInfo = DBs.UpgradesEconomyDB(worldID, 1, false).UpgradesInfo;
+            List<Upgrade> upgradeForDb = new List<Upgrade>();
+
+            foreach (UpgradeInfo upgradeInfo in upgradesInfo)
+            {
+                int level = 0;
+                double nextLevelCost = 0;
+                level = currentCycleProgressReader.GetUpgradeLevel(upgradeInfo.TargetID, upgradeInfo.UpgradeType);
+
+                // Past the end of its cost table, the price is extrapolated. The formula is the
+                // last cost of the last upgrade × (targetID + type×10×(world+1) + 1) × 15^level.
+                // For example, with 1000, target 2, type 1, world 0 and level 3, the price is 1000
+                // × 13 × 3375 = 43,875,000.
+                if (level < upgradeInfo.Costs.Count)
+                {
+                    nextLevelCost = upgradeInfo.Costs[level];
+                }
+                else
+                {
+                    // Last() throws when the list or its Costs are empty.
+                    double bigCost = upgradesInfo.Last().Costs.Last();
+                    nextLevelCost = bigCost * (upgradeInfo.TargetID + (int)upgradeInfo.UpgradeType * 10 * (worldID + 1) + 1) * Math.Pow(15, level);
+                }
+
+                upgradeForDb.Add(new Upgrade(upgradeInfo.TargetID, level, (Cash)nextLevelCost, upgradeInfo.UpgradeType));
+            }
+
+            upgradeForDb = upgradeForDb.OrderBy(x => x.NextLevelCost.Value).ToList();
+
+            return upgradeForDb;
+        }
+    }
+}
