@@ -1,3 +1,4 @@
+using System.Linq;
 using I2.Loc;
 using IdleCore;
 using IdleSpaceUI;

@@ -100,7 +100,7 @@ public class BuildingsEconomyDB : ScriptableObject
                 double.TryParse(data[i + 1, j], out poolIncome);
                 double.TryParse(data[i + 2, j], out poolTime);
 
-                newBuildingEconomyList.AddElemToList(poolIncome, poolCost, poolTime);
+                newBuildingEconomyList.AddElemToList(poolCost, poolIncome, poolTime);
             }
 
             buildings.Add(newBuildingEconomyList);

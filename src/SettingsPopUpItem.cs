@@ -2,7 +2,6 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
 using IdleCore;
-using UnityFramework.Observers;
 
 /// <summary>
 /// Settings popup: shows total income per second and income generated this session, and themes the

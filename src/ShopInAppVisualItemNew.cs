@@ -1,8 +1,6 @@
 using System.Linq;
-using HedgehogTeam.EasyTouch;
 using Sirenix.OdinInspector;
 using IdleCore;
-using DBs;
 using I2.Loc;
 using TMPro;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
 using IdleCore;
-using UnityFramework.Observers;
 
 /// <summary>
 /// Result popup shown after a rewarded video for a special product: claim on success, a message on

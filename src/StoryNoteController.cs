@@ -1,5 +1,4 @@
 using I2.Loc;
-using Services.Analytics;
 using Sirenix.OdinInspector;
 using TMPro;
 using UnityEngine;

@@ -37,7 +37,7 @@ public abstract class UI3DButtonVisuals : UIRefreshableItem
     /// <summary>
     /// The predicate and callback may be null. A null predicate means the button is always active.
     /// </summary>
-    public void Init(ShouldBeButtonActive shouldBeButtonActive, Action<bool, UITheme> refreshStuffWhenButtonStateChanged,
+    public void Init(ShouldBeButtonActive shouldBeButtonActive = null, Action<bool, UITheme> refreshStuffWhenButtonStateChanged = null,
         bool hasShadowForIcons = false)
     {
         this.shouldBeButtonActive = shouldBeButtonActive;

@@ -3,13 +3,9 @@ using UnityEngine.UI;
 using Sirenix.OdinInspector;
 using TMPro;
 using System.Linq;
-using DBs;
 using IdleCore;
 using Tutorial;
-using IronSourceStates;
 using CA;
-using com.ootii.Messages;
-using FortuneWheel;
 using CrimsonPlugins;
 
 public class UINextEraVisualItem : UIRefreshableItem

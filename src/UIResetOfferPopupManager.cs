@@ -1,5 +1,4 @@
 using UnityEngine;
-using DBs;
 using IdleCore;
 using CrimsonPlugins;
 using Sirenix.OdinInspector;
@@ -22,7 +21,7 @@ public class UIResetOfferPopupManager : MonoBehaviour
     /// </summary>
     public void Show(Cash engineersGained)
     {
-        bonusToAddAfterVideoWatched = (Cash)System.Math.Floor(engineersGained.Value * CommonSettings.ResetOfferEngineersBonusMultiplier);
+        bonusToAddAfterVideoWatched = (Cash)System.Math.Floor(engineersGained.Value * DBs.CommonSettings.ResetOfferEngineersBonusMultiplier);
         visualManager.Show(bonusToAddAfterVideoWatched);
     }
 

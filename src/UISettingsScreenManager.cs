@@ -1,7 +1,6 @@
 using UnityEngine;
 using Sirenix.OdinInspector;
 using UnityEngine.UI;
-using Stores;
 using Tutorial;
 using System;
 using CA;

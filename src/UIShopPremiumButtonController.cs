@@ -1,11 +1,9 @@
 using I2.Loc;
-using IdleCore.Rewards;
 using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using RV;
-using UnityEngine.SocialPlatforms;
 using CrimsonPlugins;
 using IdleCore;
 using Sirenix.OdinInspector;

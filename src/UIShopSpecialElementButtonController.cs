@@ -1,4 +1,3 @@
-using IdleCore.Rewards;
 using System;
 using TMPro;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using DBs;
 using IdleCore;
 using System;
 using System.Collections.Generic;
@@ -118,7 +117,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     {
         // The reminder starts at most once per DelayBetweenActionAnimations seconds after the last
         // one ended. The field starts at the default DateTime, so the first check passes at once.
-        if((DateTime.UtcNow - lastActionAnimationTime).TotalSeconds > CommonSettings.DelayBetweenActionAnimations)
+        if((DateTime.UtcNow - lastActionAnimationTime).TotalSeconds > DBs.CommonSettings.DelayBetweenActionAnimations)
         {
             actionAnimation.StartAnimation(null);
         }
@@ -126,7 +125,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
 
     private void OnUpgradeBought(Upgrade upgrade)
     {
-        SpawnUpgrades(CommonSettings.UpgradesListCount);
+        SpawnUpgrades(DBs.CommonSettings.UpgradesListCount);
     }
 
     /// <summary>
@@ -141,7 +140,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
             wasResetCalled = false;
         }
 
-        SpawnUpgrades(CommonSettings.UpgradesListCount);
+        SpawnUpgrades(DBs.CommonSettings.UpgradesListCount);
     }
 
     /// <summary>
@@ -159,7 +158,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
         var oldActiveState = gameObject.activeSelf;
         if (!oldActiveState) gameObject.SetActive(true);
 
-        SpawnUpgrades(CommonSettings.UpgradesListCount);
+        SpawnUpgrades(DBs.CommonSettings.UpgradesListCount);
         gameObject.SetActive(oldActiveState);
 
         // This is null when no card was spawned.
@@ -195,7 +194,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     /// </summary>
     private void SpawnUpgrades(int count)
     {
-        List<UpgradeVisualInfo> upgradesVisualInfo = UpgradesVisualInfoDB(CachedPlayerData.WorldID).Infos;
+        List<UpgradeVisualInfo> upgradesVisualInfo = DBs.UpgradesVisualInfoDB(CachedPlayerData.WorldID).Infos;
         List<Upgrade> upgrades = Singleton<IdleCoreManager>.Instance.UIReader.GetNextNotUnlockedUpgrades();
 
         for (int i = 0; i < currentUpgrades.Count; i++)

@@ -76,7 +76,7 @@ public class UpgradeVisualItem : UIRefreshableItem
             case UpgradeType.BuildingIncomeUpgrade:
                 // The target name uses TargetID % 10, while the preview uses TargetID % 5.
                 // TargetID 7 gives building info 7 and preview slot 2.
-                localizeTarget.SetTerm(TermManager.GetTitleTermFor(BuildingsVisualInfoDB(worldID).Infos[upgradeInfo.TargetID % 10].Name));
+                localizeTarget.SetTerm(TermManager.GetTitleTermFor(DBs.BuildingsVisualInfoDB(worldID).Infos[upgradeInfo.TargetID % 10].Name));
 				screen = Singleton<ScreenElementsController>.Instance.GetUpgrade(upgradeInfo.TargetID % 5);
                 break;
             case UpgradeType.CashIncomeUpgrade:
