@@ -19,6 +19,7 @@ public class PopupManager : MonoBehaviour
 	[SerializeField, Required] private GameObject resetPopup = default;
 	[SerializeField, Required] private GameObject loadingPopup = default;
 	[SerializeField, Required] private GameObject shopAndInappPopup = default;
+	[SerializeField, Required] private GameObject rateUsPopup = default;
 
 	[SerializeField, Required] private UISettingsScreenManager settingsScreenManager = default;
 	[SerializeField, Required] private UISpeedUpPopupManager speedUpPopupManager = default;
@@ -171,6 +172,30 @@ public class PopupManager : MonoBehaviour
 			popup.gameObject.SetActive(true);
 			IsAnyPopUpActive = true;
 			popup.Init(title);
+			OnPopupOpened.Invoke();
+		}
+	}
+
+	public void TryDisplayResetPopup()
+	{
+		if (!IsAnyPopUpActive)
+		{
+			UIResetPopup popup = resetPopup.GetComponent<UIResetPopup>();
+			popup.gameObject.SetActive(true);
+			IsAnyPopUpActive = true;
+			popup.Init();
+			OnPopupOpened.Invoke();
+		}
+	}
+
+	public void TryDisplayRateUsPopup()
+	{
+		if (!IsAnyPopUpActive)
+		{
+			RateUsPopUpItem popup = rateUsPopup.GetComponent<RateUsPopUpItem>();
+			popup.gameObject.SetActive(true);
+			IsAnyPopUpActive = true;
+			popup.Refresh(DBs.UIVisuals.UIVisualInfos[CachedPlayerData.WorldID]);
 			OnPopupOpened.Invoke();
 		}
 	}

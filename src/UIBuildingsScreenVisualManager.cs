@@ -253,6 +253,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     {
         if (DeviceData.ShouldDisplayRateUsPopUp)
         {
+            PopupManager.Instance.TryDisplayRateUsPopup();
         }
     }
 

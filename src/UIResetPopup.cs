@@ -13,6 +13,15 @@ public class UIResetPopup : UIRefreshableItem
         uIResetPopupButtonsVisualController.Init();
     }
 
+    /// <summary>
+    /// The popup closes before the reset, so the reset offer popup that the reset raises can open.
+    /// </summary>
+    public void OnYesButton()
+    {
+        DisableObject();
+        IdleCoreManager.Instance.UIWriter.TryResetWorld();
+    }
+
     public void OnCloseButton()
     {
         DisableObject();

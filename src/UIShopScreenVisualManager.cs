@@ -49,6 +49,34 @@ public class UIShopScreenVisualManager : UIRefreshableItem
         {
             (item as IShopItem).Init();
         }
+
+        InAppManager.Instance.RegisterToOnProductBought(OnProductBought);
+    }
+
+    private void OnDestroy()
+    {
+        if (InAppManager.Instance != null)
+        {
+            InAppManager.Instance.UnregisterFromOnProductBought(OnProductBought);
+        }
+    }
+
+    /// <summary>
+    /// Shows a pack purchase's result; a success also names the bought pack.
+    /// </summary>
+    private void OnProductBought(InAppProduct product, bool success)
+    {
+        if (success)
+        {
+            var packTerm = product == InAppProduct.Wallet ? TermManager.IapWallet
+                : product == InAppProduct.Backpack ? TermManager.IapBackpack
+                : TermManager.IapTreasure;
+            PopupManager.Instance.TryDisplayShopAndInappPopUp(TermManager.PurchaseSuccessTitle, TermManager.PurchaseSuccessText1, packTerm);
+        }
+        else
+        {
+            PopupManager.Instance.TryDisplayShopAndInappPopUp(TermManager.PurchaseFailedTitle, TermManager.PurchaseFailedText1, null);
+        }
     }
 
     public override void InitialSetup()

@@ -27,6 +27,7 @@ public class UIWithdrawConsentPopupManager : MonoBehaviour
 
     public void OnQuitButton()
     {
+        Application.Quit();
     }
 
     private void Hide()

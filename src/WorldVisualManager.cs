@@ -19,6 +19,19 @@ public class WorldVisualManager : MonoBehaviour
     #endregion
 
     /// <summary>
+    /// The core raises the spawn on every world load, so this must wake before IdleCoreManager.
+    /// </summary>
+    private void Awake()
+    {
+        IdleCore.CoreEventsUnityImpl.OnUIIndependentSpawnAction += SpawnWorld;
+    }
+
+    private void OnDestroy()
+    {
+        IdleCore.CoreEventsUnityImpl.OnUIIndependentSpawnAction -= SpawnWorld;
+    }
+
+    /// <summary>
     /// worldID is a zero-based index into worlds. Only the newest instance is kept, though Destroy
     /// completes at the end of the frame.
     /// </summary>

@@ -183,10 +183,13 @@ namespace IdleCore
             totalAddedIncomeTime += secondsBetweenCalculations;
             var totalIncomeEarned = (Cash)0;
 
-            // Unlike the online path, level 0 buildings are not skipped. Their income time is 0,
-            // so the division here gives infinity or NaN.
             foreach (var data in DBs.BuildingsEconomyDB(CachedPlayerData.WorldID).Buildings)
             {
+                if (CachedPlayerData.GetBuildingLevel(data.BuildingID) <= 0)
+                {
+                    continue;
+                }
+
                 var currentIncomeProgress = cashIncomeManagement.GetBuildingIncomeProgress(data.BuildingID);
                 currentIncomeProgress += totalAddedIncomeTime;
 
@@ -197,7 +200,7 @@ namespace IdleCore
                 if (completeIncomeCount > 0)
                 {
                     cashIncomeManagement.SetBuildingIncomeProgress(data.BuildingID, remainingIncomeProgress);
-                    var income = buildingsEconomyReader.GetBuildingIncome(data.BuildingID, true) * completeIncomeCount;
+                    var income = buildingsEconomyReader.GetBuildingIncome(data.BuildingID, false) * completeIncomeCount;
                     cashIncomeManagement.AddCurrentCash(income);
                     totalIncomeEarned += income;
                 }

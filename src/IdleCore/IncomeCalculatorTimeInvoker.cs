@@ -1,0 +1,9 @@
+using System;
+
+namespace IdleCore
+{
+    public interface IncomeCalculatorTimeInvoker
+    {
+        void CalculationChooser(DateTime currentTime);
+    }
+}

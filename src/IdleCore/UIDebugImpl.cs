@@ -1,0 +1,7 @@
+namespace IdleCore
+{
+    class UIDebugImpl :
+        UIDebug
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace IdleCore
+{
+    public enum UpgradeType
+    {
+        BuildingIncomeUpgrade = 0,
+        CashIncomeUpgrade = 1
+    }
+}

@@ -1,0 +1,6 @@
+namespace IdleCore
+{
+    public interface UpgradesManagement
+    {
+    }
+}

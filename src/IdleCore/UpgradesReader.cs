@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace IdleCore
+{
+    public interface UpgradesReader
+    {
+        List<Upgrade> GetNextNotUnlockedUpgrades();
+    }
+}

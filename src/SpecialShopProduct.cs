@@ -1,0 +1,5 @@
+public enum SpecialShopProduct
+{
+    TimeAccelerator,
+    GemsStack
+}

@@ -1,0 +1,7 @@
+// Stand-in for TextMeshPro: the UI text component.
+namespace TMPro
+{
+    public class TextMeshProUGUI : TMP_Text
+    {
+    }
+}

@@ -1,0 +1,54 @@
+// Stand-in for the Unity engine: Resources. An asset is a JSON file Resources/<name>.json beside the
+// program (AppContext.BaseDirectory); Load creates the ScriptableObject and fills its serialized fields
+// from it. Nothing is cached.
+using System;
+using System.IO;
+using System.Text.Json;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        /// <summary>
+        /// A new T (a ScriptableObject type) filled from Resources/&lt;path&gt;.json, or null when
+        /// the file does not exist or T is not a ScriptableObject type. A malformed file throws
+        /// FormatException naming the file and field.
+        /// </summary>
+        public static T Load<T>(string path) where T : Object
+        {
+            if (path == null)
+            {
+                throw new ArgumentNullException(nameof(path));
+            }
+
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+            if (!typeof(ScriptableObject).IsAssignableFrom(typeof(T)) || typeof(T).IsAbstract || !File.Exists(file))
+            {
+                return null;
+            }
+
+            T asset = (T)ObjectCloner.CreateInstance(typeof(T));
+            asset.name = Path.GetFileName(path);
+            JsonDocumentOptions options = new JsonDocumentOptions
+            {
+                AllowTrailingCommas = true,
+                CommentHandling = JsonCommentHandling.Skip
+            };
+
+            try
+            {
+                using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(file), options))
+                {
+                    ResourceReader.Populate(asset, document.RootElement, "Resources/" + path + ".json");
+                }
+            }
+            catch (JsonException exception)
+            {
+                throw new FormatException("Resources/" + path + ".json: " + exception.Message, exception);
+            }
+
+            return asset;
+        }
+    }
+}
