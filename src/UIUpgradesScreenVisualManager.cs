@@ -235,7 +235,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
                     {
                         var newUpgrade = Instantiate(upgradePrefab, waterfall);
                         newUpgrade.GetComponent<RatioRectSize>().ForceRefresh();
-                        UpgradeVisualItem newUpgradeVisualItem = newUpgrade.GetComponentInChildren<UpgradeVisualItem>();
+                        UpgradeVisualItem newUpgradeVisualItem = newUpgrade.GetComponentInChildren<UpgradeVisualItem>(true);
                         // Instantiate under a parent keeps the prefab's local scale, so the scale
                         // is forced to one.
                         newUpgrade.transform.localScale = Vector3.one;
