@@ -180,7 +180,9 @@ public static class GameScene
 
     /// <summary>
     /// The nine parts in play order: each part's wait can be met once the parts before it are
-    /// done (the first locks the other tabs, the later ones unlock theirs as they show them).
+    /// done (the first locks the other tabs, the later ones unlock theirs as they show them). The
+    /// free jump waits for the first world's reduced cost, so it comes before the reset, whose
+    /// engineers need far more income.
     /// </summary>
     private static TutorialController BuildTutorialController(GameSceneRefs refs)
     {
@@ -192,9 +194,9 @@ public static class GameScene
             Part<BuyReseach>(holder),
             Part<DailyGift>(holder),
             Part<FortuneWheelSpin>(holder),
-            Part<ResetAndEarnEngineers>(holder),
             Part<SpeedUp>(holder),
             Part<AdvanceToNextEra>(holder),
+            Part<ResetAndEarnEngineers>(holder),
             Part<Ending>(holder)
         };
         return SceneKit.Add<TutorialController>(holder, "parts", parts);

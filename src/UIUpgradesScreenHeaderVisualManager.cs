@@ -1,27 +1,6 @@
-using UnityEngine;
-using TMPro;
-using Sirenix.OdinInspector;
-using UnityEngine.UI;
-
 /// <summary>
-/// Research screen header: materials are set once, colours on each theme change.
+/// Research screen header, themed as the shop screen's header is.
 /// </summary>
-public class UIUpgradesScreenHeaderVisualManager : UIRefreshableItem
+public class UIUpgradesScreenHeaderVisualManager : UIShopScreenHeaderVisualManager
 {
-    [SerializeField] [Required] private Image bg;
-    [SerializeField] [Required] private Image titleBg;
-    [SerializeField] [Required] private TextMeshProUGUI title;
-    [SerializeField] [Required] private TextMeshProUGUI titleShadow;
-
-    public override void InitialSetup()
-    {
-        bg.material = MaterialsFactory.Instance.GetGlobalMaterial(GlobalMaterialType.Panel);
-        titleBg.material = MaterialsFactory.Instance.GetGlobalMaterial(GlobalMaterialType.TextBackground);
-    }
-
-    public override void RefreshTheme(UITheme theme)
-    {
-        title.color = theme.ScreenHeaderTitleTextColor;
-        titleShadow.color = theme.ScreenHeaderTitleShadowColor;
-    }
 }

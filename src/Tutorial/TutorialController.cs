@@ -50,6 +50,7 @@ namespace Tutorial
             }
 
             currentPartIndex = parts.Count;
+            // A part skipped while it showed a highlight would leave the lists unscrollable.
             TutorialOverlay.Instance.Close();
             data.EnableScrollsInput();
             End();
