@@ -126,21 +126,6 @@ public class CoreTests
     }
 
     [Fact]
-    public void PremiumProductIsBoughtWithEnoughGems()
-    {
-        Play.Start();
-        Play.Writer.TryUpgradeBuilding(0);
-        Cash income = Play.Reader.GetBuildingIncome(0);
-        Data.PremiumCash = RV.RV.PremiumProductCost(PremiumShopProduct.PocketBooster);
-
-        Play.Writer.TryBuyPremiumProduct(PremiumShopProduct.PocketBooster);
-
-        Assert.Equal(0, Play.Reader.GetCurrentPremiumCash());
-        Assert.Equal(1, Play.Reader.GetPocketBoosterLevel());
-        Assert.Equal(income * 2, Play.Reader.GetBuildingIncome(0));
-    }
-
-    [Fact]
     public void PlayerDataSurviveASaveAndAFreshLoad()
     {
         CoreBuilder core = NewCore();

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine.Purchasing;
 using Xunit;
 
 public class DataTests
@@ -34,19 +33,6 @@ public class DataTests
         Assert.Equal("Upgrades/pilots_big_jet_3", TermManager.GetUpgradeNameTerm("Pilot's Big Jet", 3));
         Assert.Equal("_World3_v1", Names.DBSuffix.GetWorldDBSuffix(3) + Names.DBSuffix.GetEconomyExperimentVariantDBSuffix(2));
         Assert.Equal("_v2", Names.DBSuffix.GetEconomyExperimentVariantDBSuffix(2, true));
-    }
-
-    [Fact]
-    public void PaidPurchaseGrantsTheRemoteGemsAndRecordsTheProduct()
-    {
-        using (new RemoteConfig("""{"PremiumCashToAdd_Backpack":"1500"}"""))
-        {
-            RemoteValuesTests.OpenShop();
-            StandInStore.MarkPaid("backpack");
-            Play.Tap("BuyBackpackButton");
-            Assert.Equal(1500, Play.Reader.GetCurrentPremiumCash());
-            Assert.Equal(new[] { InAppProduct.Backpack }, StoredData.CloudData.BoughtInApps);
-        }
     }
 
     [Fact]

@@ -139,17 +139,4 @@ public class EconomyRulesTests
         Assert.Equal(0d, reader.GetFortuneWheelBonusTimeleft());
         Assert.Equal(perSecond, reader.GetTotalIncomes());
     }
-
-    [Fact]
-    public void PremiumProductIsRefusedWithTooFewGems()
-    {
-        Play.Start();
-        int cost = RV.RV.PremiumProductCost(PremiumShopProduct.PocketBooster);
-        CoreTests.Data.PremiumCash = cost - 1;
-
-        Play.Writer.TryBuyPremiumProduct(PremiumShopProduct.PocketBooster);
-
-        Assert.Equal(cost - 1, Play.Reader.GetCurrentPremiumCash());
-        Assert.Equal(0, Play.Reader.GetPocketBoosterLevel());
-    }
 }

@@ -24,6 +24,21 @@ public class ServicesTests
     }
 
     [Fact]
+    public void AfterSigningInFromTheSettingsAnEraAdvanceUnlocksItsAchievement()
+    {
+        Play.StartWithoutTutorial();
+        Play.Tap("SettingsButton");
+        Play.Tap("AchievementsButton");
+        Play.Tap("SettingsCloseButton");
+        Session.Give(1e6);
+
+        Play.Tap("NextEraButton");
+        Play.Frames(20);
+
+        Assert.Equal(new[] { CrimsonPlugins.RCAchievement.World1 }, CrimsonPlugins.RankingCloudAdapter.Instance.p_rankingInstance.UnlockedAchievements);
+    }
+
+    [Fact]
     public void DebugSkip6hPaysSixHoursOfIncomeOnTheNextTick()
     {
         Play.StartWithoutTutorial();

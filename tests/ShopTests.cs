@@ -78,12 +78,15 @@ public class ShopTests
     public void PocketBoosterRaisesItsLevelAndShownBoost()
     {
         Play.StartWithoutTutorial();
+        Play.Writer.TryUpgradeBuilding(0);
+        double income = Play.Reader.GetBuildingIncome(0).Value;
         Play.Tap("ShopTab");
         StoredData.CloudData.CommonVariables.PremiumCash = RV.RV.PremiumProductCost(PremiumShopProduct.PocketBooster) + 1;
         Play.Frames(1);
         Play.Tap("BuyPocketBoosterButton");
 
         Assert.Equal(1, Play.Reader.GetPocketBoosterLevel());
+        Assert.Equal(income * 2, Play.Reader.GetBuildingIncome(0).Value);
         Assert.Equal(1, Play.Reader.GetCurrentPremiumCash());
         Assert.Contains("BOOSTER_BOOST=4", Play.Show());
         Assert.False(Play.CanTap("BuyPocketBoosterButton"));
@@ -153,6 +156,7 @@ public class ShopTests
         Play.Tap(button);
 
         Assert.Equal(RV.RV.PremiumCashAmountToAdd(product), Play.Reader.GetCurrentPremiumCash());
+        Assert.Equal(new[] { product }, StoredData.CloudData.BoughtInApps);
         Assert.Contains("ShopPopupTitle: " + TermManager.PurchaseSuccessTitle, Play.Show());
         Assert.Contains("ShopPopupText2: " + packTerm, Play.Show());
     }
