@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A switch handle that is either clicked or dragged. A click comes from the Button on this object;
-/// the pointer reports the end of a drag through OnDragEnd.
+/// the stand-in engine has no pointer to drag it with.
 /// </summary>
 [RequireComponent(typeof(Button))]
 public class DraggableButton : MonoBehaviour
@@ -15,11 +15,6 @@ public class DraggableButton : MonoBehaviour
     private void Awake()
     {
         GetComponent<Button>().onClick.AddListener(OnClick);
-    }
-
-    public void OnDragEnd()
-    {
-        OnMouseDragEnded?.Invoke();
     }
 
     private void OnClick()

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's input to a scroll list. The positions are kept in PlayerPrefs under the keys given
-/// to Init, so a list opens where the player left it. While input is off the player's scrolling and
-/// presses are ignored.
+/// to Init, so a list opens where the player left it. While input is off the player's presses are
+/// ignored.
 /// </summary>
 [RequireComponent(typeof(RectTransform))]
 public class UIScrollRectInput : MonoBehaviour
@@ -65,21 +65,6 @@ public class UIScrollRectInput : MonoBehaviour
     public void OnPointerUp()
     {
         isPointerDown = false;
-    }
-
-    /// <summary>
-    /// The player's drag, in normalized units: a delta of (0, -0.1) moves the list a tenth of its
-    /// length towards the bottom.
-    /// </summary>
-    public void OnDrag(Vector2 normalizedDelta)
-    {
-        if (!inputEnabled)
-        {
-            return;
-        }
-
-        scrollRect.horizontalNormalizedPosition += normalizedDelta.x;
-        scrollRect.verticalNormalizedPosition += normalizedDelta.y;
     }
 
     /// <summary>

@@ -36,25 +36,9 @@ namespace UnityEngine
             m_Colors[name] = value;
         }
 
-        /// <summary>
-        /// The value set for that name, or (0, 0, 0, 0).
-        /// </summary>
-        public Color GetColor(string name)
-        {
-            return m_Colors.TryGetValue(name, out Color value) ? value : new Color(0f, 0f, 0f, 0f);
-        }
-
         public void SetFloat(string name, float value)
         {
             m_Floats[name] = value;
-        }
-
-        /// <summary>
-        /// The value set for that name, or 0.
-        /// </summary>
-        public float GetFloat(string name)
-        {
-            return m_Floats.TryGetValue(name, out float value) ? value : 0f;
         }
     }
 }
