@@ -41,8 +41,8 @@ public static class GameScenePopups
     {
         GameObject popup = SceneKit.Node("StoryNotePopup", parent, false);
         UIStoryNoteInfoPopupVisualController controller = SceneKit.Add<UIStoryNoteInfoPopupVisualController>(popup,
-            "titleText", LocalizedText("StoryNotePopupTitle", popup),
-            "storyNoteText", LocalizedText("StoryNotePopupText", popup));
+            "titleText", SceneKit.LocalizedText("StoryNotePopupTitle", popup),
+            "storyNoteText", SceneKit.LocalizedText("StoryNotePopupText", popup));
         CloseButton("StoryNoteClose", popup, controller.OnCloseButton);
         return popup;
     }
@@ -50,9 +50,9 @@ public static class GameScenePopups
     private static GameObject ComebackPopup(GameObject parent)
     {
         GameObject popup = SceneKit.Node("ComebackPopup", parent, false);
-        Localize title = LocalizedText("ComebackTitle", popup);
-        Localize firstDescription = LocalizedText("ComebackText1", popup);
-        Localize secondDescription = LocalizedText("ComebackText2", popup);
+        Localize title = SceneKit.LocalizedText("ComebackTitle", popup);
+        Localize firstDescription = SceneKit.LocalizedText("ComebackText1", popup);
+        Localize secondDescription = SceneKit.LocalizedText("ComebackText2", popup);
         UIComebackPopupVisualController controller = SceneKit.Add<UIComebackPopupVisualController>(popup,
             "titleText", title,
             "firstDescriptionText", firstDescription,
@@ -67,7 +67,7 @@ public static class GameScenePopups
     private static GameObject ComingSoonPopup(GameObject parent)
     {
         GameObject popup = SceneKit.Node("ComingSoonPopup", parent, false);
-        UIComingSoonPopup controller = SceneKit.Add<UIComingSoonPopup>(popup, "titleText", LocalizedText("ComingSoonTitle", popup));
+        UIComingSoonPopup controller = SceneKit.Add<UIComingSoonPopup>(popup, "titleText", SceneKit.LocalizedText("ComingSoonTitle", popup));
         SceneKit.Text("ComingSoonText", popup, "Coming soon");
         CloseButton("ComingSoonClose", popup, controller.OnCloseButton);
         return popup;
@@ -104,10 +104,10 @@ public static class GameScenePopups
         UIShopAndInAppPopupVisualController controller = SceneKit.Add<UIShopAndInAppPopupVisualController>(popup,
             "titleBg", SceneKit.Image("ShopPopupTitleBg", popup),
             "mainAreaBg", SceneKit.Image("ShopPopupMainAreaBg", popup),
-            "titleText", LocalizedText("ShopPopupTitle", popup),
-            "titleShadowText", LocalizedText("ShopPopupTitleShadow", popup),
-            "firstDescriptionText", LocalizedText("ShopPopupText1", popup),
-            "secondDescriptionText", LocalizedText("ShopPopupText2", popup));
+            "titleText", SceneKit.LocalizedText("ShopPopupTitle", popup),
+            "titleShadowText", SceneKit.LocalizedText("ShopPopupTitleShadow", popup),
+            "firstDescriptionText", SceneKit.LocalizedText("ShopPopupText1", popup),
+            "secondDescriptionText", SceneKit.LocalizedText("ShopPopupText2", popup));
         CloseButton("ShopPopupClose", popup, controller.OnCloseButton);
         return popup;
     }
@@ -211,11 +211,6 @@ public static class GameScenePopups
         return item;
     }
 
-    private static Localize LocalizedText(string name, GameObject parent)
-    {
-        return SceneKit.Add<Localize>(SceneKit.Text(name, parent).gameObject);
-    }
-
     /// <summary>
     /// A close button that the back key also presses.
     /// </summary>
@@ -232,12 +227,13 @@ public static class GameScenePopups
     /// </summary>
     private static UIOrange3DButtonVisuals Orange3DButton(string name, GameObject parent, UnityAction onClick, bool closes = false)
     {
-        GameObject node = (closes ? CloseButton(name, parent, onClick) : SceneKit.Button(name, parent, onClick)).gameObject;
-        return SceneKit.Add<UIOrange3DButtonVisuals>(node,
-            "normalImage", SceneKit.Image("Normal", node),
-            "pressedImage", SceneKit.Image("Pressed", node),
-            "coinItems", new List<UICoinRefreshableItem>(),
-            "buttonAnimationController", SceneKit.Add<Button3DClickAnimationController>(node),
-            "textsWithShadow", new List<UITextWithShadow>());
+        UIOrange3DButtonVisuals visuals = SceneKit.Button3D<UIOrange3DButtonVisuals>(name, parent);
+        Button button = visuals.GetComponent<Button>();
+        button.onClick.AddPersistentListener(onClick);
+        if (closes)
+        {
+            SceneKit.Add<BackButtonSupport>(visuals.gameObject, "button", button);
+        }
+        return visuals;
     }
 }

@@ -43,8 +43,8 @@ public static partial class GameSceneScreens
         GameObject header = SceneKit.Node("BuildingsHeader", screen);
         Image bg = SceneKit.Image("Bg", header);
         Image titleBg = SceneKit.Image("TitleBg", header);
-        Localize title = LocalizedText("Title", header, null);
-        Localize titleShadow = LocalizedText("TitleShadow", header, null);
+        Localize title = SceneKit.LocalizedText("Title", header, null);
+        Localize titleShadow = SceneKit.LocalizedText("TitleShadow", header, null);
 
         Button multiBuyButton = SceneKit.Button("MultiBuyButton", header);
         UIMultiBuyButtonController multiBuy = SceneKit.Add<UIMultiBuyButtonController>(multiBuyButton.gameObject,
@@ -77,7 +77,7 @@ public static partial class GameSceneScreens
         Image unlockedBg = SceneKit.Image("UnlockedBg", content);
         Image iconBg = SceneKit.Image("IconBg", content);
         RawImage model = RawImage("Model", content);
-        Localize name = LocalizedText("Name", content, null);
+        Localize name = SceneKit.LocalizedText("Name", content, null);
         TextMeshProUGUI income = SceneKit.Text("Income", content);
 
         GameObject sideBars = SceneKit.Node("SideBars", content);
@@ -97,7 +97,7 @@ public static partial class GameSceneScreens
         GameObject storyNote = SceneKit.Node("StoryNote", content);
         StoryNoteController storyNoteController = SceneKit.Add<StoryNoteController>(storyNote);
         Button storyNoteButton = SceneKit.Button("StoryNoteButton", storyNote, storyNoteController.OnStoryNoteButton);
-        SetFields(storyNoteController,
+        SceneKit.SetFields(storyNoteController,
             "storyNoteButton", storyNoteButton.gameObject,
             "button", storyNoteButton,
             "storyNoteButtonNormalStateBG", SceneKit.Image("NormalBg", storyNoteButton.gameObject),
@@ -110,9 +110,9 @@ public static partial class GameSceneScreens
         speedUpText.gameObject.SetActive(false);
         SceneKit.Add<BuildingVisualItemSpeedUpTextController>(speedUp, "speedUpText", speedUpText.gameObject);
 
-        UIOrange3DButtonVisuals buyButton = Button3D<UIOrange3DButtonVisuals>("BuyButton", content, GlobalMaterialType.CoinActive);
+        UIOrange3DButtonVisuals buyButton = SceneKit.Button3D<UIOrange3DButtonVisuals>("BuyButton", content, GlobalMaterialType.CoinActive);
         TextMeshProUGUI cost = SceneKit.Text("Cost", buyButton.gameObject);
-        Localize buyLabel = LocalizedText("Label", buyButton.gameObject, null);
+        Localize buyLabel = SceneKit.LocalizedText("Label", buyButton.gameObject, null);
         Shadow(buyButton, cost, buyLabel.GetComponent<TextMeshProUGUI>());
         BuildingUpgradeButtonController upgradeButtonController = SceneKit.Add<BuildingUpgradeButtonController>(buyButton.gameObject,
             "upgradeCostText", cost,
@@ -126,7 +126,7 @@ public static partial class GameSceneScreens
         Image lockedGarageBg = SceneKit.Image("LockedGarageBg", lockedBg);
         Image lockInGarage = SceneKit.Image("Lock", lockedBg);
 
-        SetFields(item,
+        SceneKit.SetFields(item,
             "speedUpTextObject", speedUp,
             "modelTexture", model,
             "modelTextureRect", model.GetComponent<RectTransform>(),
@@ -157,11 +157,11 @@ public static partial class GameSceneScreens
         UINextEraVisualItem item = SceneKit.Add<UINextEraVisualItem>(content);
 
         Image titleBg = SceneKit.Image("TitleBg", content);
-        Localize title = LocalizedText("Title", content, null);
+        Localize title = SceneKit.LocalizedText("Title", content, null);
         Image advanceTextBg = SceneKit.Image("AdvanceTextBg", content);
         TextMeshProUGUI advanceText = SceneKit.Text("AdvanceText", content, "ADVANCE TO THE NEXT ERA");
 
-        UIOrange3DButtonVisuals nextEraButton = Button3D<UIOrange3DButtonVisuals>("NextEraButton", content, GlobalMaterialType.CoinActive);
+        UIOrange3DButtonVisuals nextEraButton = SceneKit.Button3D<UIOrange3DButtonVisuals>("NextEraButton", content, GlobalMaterialType.CoinActive);
         TextMeshProUGUI nextEraPrice = SceneKit.Text("Price", nextEraButton.gameObject);
         Shadow(nextEraButton, nextEraPrice);
         NextEraButtonController nextEraController = SceneKit.Add<NextEraButtonController>(nextEraButton.gameObject,
@@ -172,7 +172,7 @@ public static partial class GameSceneScreens
         Image orBg = SceneKit.Image("OrBg", content);
         TextMeshProUGUI orText = SceneKit.Text("OrText", content, "OR");
 
-        UIOrange3DButtonVisuals jumpNowButton = Button3D<UIOrange3DButtonVisuals>("JumpNowButton", content, GlobalMaterialType.CoinActive);
+        UIOrange3DButtonVisuals jumpNowButton = SceneKit.Button3D<UIOrange3DButtonVisuals>("JumpNowButton", content, GlobalMaterialType.CoinActive);
         TextMeshProUGUI jumpNowPrice = SceneKit.Text("Price", jumpNowButton.gameObject);
         TextMeshProUGUI jumpNowIcon = SceneKit.Text("Icon", jumpNowButton.gameObject, "<sprite index=0>");
         Shadow(jumpNowButton, jumpNowPrice);
@@ -182,7 +182,7 @@ public static partial class GameSceneScreens
             "icon", jumpNowIcon);
         Wire(jumpNowButton, item.OnJumpNowToNextEraButton);
 
-        SetFields(item,
+        SceneKit.SetFields(item,
             "nextEraButtonController", nextEraController,
             "jumpNowButtonController", jumpNowController,
             "titleBg", titleBg,

@@ -10,7 +10,7 @@ public static partial class GameSceneScreens
     private static UIEngineersScreenManager BuildEngineersScreen(GameSceneRefs refs)
     {
         GameObject screen = refs.EngineersScreen;
-        LocalizedText("Title", screen, TermManager.GetScreenTitleTerm("engineers"));
+        SceneKit.LocalizedText("Title", screen, TermManager.GetScreenTitleTerm("engineers"));
         TextMeshProUGUI engineers = SceneKit.Text("Engineers", screen);
         TextMeshProUGUI engineersAfterReset = SceneKit.Text("EngineersAfterReset", screen);
 

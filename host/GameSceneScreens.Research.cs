@@ -18,8 +18,8 @@ public static partial class GameSceneScreens
         UIUpgradesScreenHeaderVisualManager headerVisualManager = SceneKit.Add<UIUpgradesScreenHeaderVisualManager>(header,
             "bg", SceneKit.Image("Bg", header),
             "titleBg", SceneKit.Image("TitleBg", header),
-            "title", LocalizedText("Title", header, TermManager.GetScreenTitleTerm("research")).GetComponent<TextMeshProUGUI>(),
-            "titleShadow", LocalizedText("TitleShadow", header, TermManager.GetScreenTitleTerm("research")).GetComponent<TextMeshProUGUI>());
+            "title", SceneKit.LocalizedText("Title", header, TermManager.GetScreenTitleTerm("research")).GetComponent<TextMeshProUGUI>(),
+            "titleShadow", SceneKit.LocalizedText("TitleShadow", header, TermManager.GetScreenTitleTerm("research")).GetComponent<TextMeshProUGUI>());
         RotationAnimation actionAnimation = ActionIcon("ResearchActionIcon", screen);
 
         UIScrollRectDisabledUnityInput scrollRect;
@@ -50,11 +50,11 @@ public static partial class GameSceneScreens
         Image bg = SceneKit.Image("Bg", content);
         Image iconBg = SceneKit.Image("IconBg", content);
         RawImage model = RawImage("Model", content);
-        Localize name = LocalizedText("Name", content, null);
-        Localize target = LocalizedText("Target", content, null);
+        Localize name = SceneKit.LocalizedText("Name", content, null);
+        Localize target = SceneKit.LocalizedText("Target", content, null);
         TextMeshProUGUI bonus = SceneKit.Text("Bonus", content);
 
-        UIOrange3DButtonVisuals buyButton = Button3D<UIOrange3DButtonVisuals>("BuyResearchButton", content, GlobalMaterialType.CoinActive);
+        UIOrange3DButtonVisuals buyButton = SceneKit.Button3D<UIOrange3DButtonVisuals>("BuyResearchButton", content, GlobalMaterialType.CoinActive);
         TextMeshProUGUI cost = SceneKit.Text("Cost", buyButton.gameObject);
         Shadow(buyButton, cost);
         UIUpgradeButtonController buttonController = SceneKit.Add<UIUpgradeButtonController>(buyButton.gameObject,
@@ -62,7 +62,7 @@ public static partial class GameSceneScreens
             "uI3DButtonVisuals", buyButton);
         Wire(buyButton, buttonController.OnBuyButton);
 
-        SetFields(item,
+        SceneKit.SetFields(item,
             "nameText", name.GetComponent<TextMeshProUGUI>(),
             "bonusText", bonus,
             "targetNameText", target.GetComponent<TextMeshProUGUI>(),

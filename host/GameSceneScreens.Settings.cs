@@ -18,7 +18,7 @@ public static partial class GameSceneScreens
         Image bg = SceneKit.Image("Bg", holder);
         Image bgDarker = SceneKit.Image("BgDarker", holder);
         Image titleBg = SceneKit.Image("TitleBg", holder);
-        LocalizedText("Title", holder, TermManager.GetScreenTitleTerm("settings"));
+        SceneKit.LocalizedText("Title", holder, TermManager.GetScreenTitleTerm("settings"));
 
         Button music = SceneKit.Button("MusicButton", holder, manager.OnMusicToggleButton);
         TextMeshProUGUI musicOn = SceneKit.Text("MusicOn", music.gameObject, "MUSIC ON");
@@ -38,12 +38,12 @@ public static partial class GameSceneScreens
         UIBlueSettings3DButtonVisuals withdrawConsent = BlueButton("WithdrawConsentButton", holder, "WITHDRAW CONSENT");
         Wire(withdrawConsent, manager.OnWithdrawConsentButton);
 
-        UIBlueSettings3DButtonVisuals userID = Button3D<UIBlueSettings3DButtonVisuals>("UserIDButton", holder);
+        UIBlueSettings3DButtonVisuals userID = SceneKit.Button3D<UIBlueSettings3DButtonVisuals>("UserIDButton", holder);
         LocalizationParamsManager userIDParams = ParamsText("UserID", userID.gameObject, "Settings/user_id");
         Shadow(userID, userIDParams.GetComponent<TextMeshProUGUI>());
         Wire(userID, manager.OnUserIDButton);
 
-        UIYellowSettings3DButtonVisuals achievements = Button3D<UIYellowSettings3DButtonVisuals>("AchievementsButton", holder);
+        UIYellowSettings3DButtonVisuals achievements = SceneKit.Button3D<UIYellowSettings3DButtonVisuals>("AchievementsButton", holder);
         Shadow(achievements, SceneKit.Text("Label", achievements.gameObject, "ACHIEVEMENTS"));
         Wire(achievements, manager.OnAchievmentsButton);
 
@@ -80,7 +80,7 @@ public static partial class GameSceneScreens
 
     private static UIBlueSettings3DButtonVisuals BlueButton(string name, GameObject parent, string label)
     {
-        UIBlueSettings3DButtonVisuals button = Button3D<UIBlueSettings3DButtonVisuals>(name, parent);
+        UIBlueSettings3DButtonVisuals button = SceneKit.Button3D<UIBlueSettings3DButtonVisuals>(name, parent);
         Shadow(button, SceneKit.Text("Label", button.gameObject, label));
         return button;
     }

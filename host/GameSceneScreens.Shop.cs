@@ -15,7 +15,7 @@ public static partial class GameSceneScreens
         GameObject screen = refs.ShopScreen;
         Image bg = SceneKit.Image("Bg", screen);
         Image bgPattern = SceneKit.Image("BgPattern", screen);
-        LocalizedText("Title", screen, TermManager.GetScreenTitleTerm("shop"));
+        SceneKit.LocalizedText("Title", screen, TermManager.GetScreenTitleTerm("shop"));
         GameObject worldElements = SceneKit.Node("ShopWorldElements", screen);
 
         UIScrollRectDisabledUnityInput scrollRect;
@@ -70,10 +70,10 @@ public static partial class GameSceneScreens
     {
         GameObject node = item.gameObject;
         RawImage model = RawImage("Model", node);
-        Localize name = LocalizedText("Name", node, nameTerm);
-        Localize target = LocalizedText("Target", node, targetTerm);
+        Localize name = SceneKit.LocalizedText("Name", node, nameTerm);
+        Localize target = SceneKit.LocalizedText("Target", node, targetTerm);
         SceneKit.Add<LocalizationParamsManager>(target.gameObject);
-        SetFields(item,
+        SceneKit.SetFields(item,
             "content", node.GetComponent<RectTransform>(),
             "nameText", name.GetComponent<TextMeshProUGUI>(),
             "targetNameText", target.GetComponent<TextMeshProUGUI>(),
@@ -91,7 +91,7 @@ public static partial class GameSceneScreens
         ShopInAppVisualItemNew item = SceneKit.Add<ShopInAppVisualItemNew>(SceneKit.Node(name, list), "shopItemType", type);
         ShopItemParts(item, world, nameTerm, null);
 
-        UIOrange3DButtonVisuals buyButton = Button3D<UIOrange3DButtonVisuals>("Buy" + name + "Button", item.gameObject);
+        UIOrange3DButtonVisuals buyButton = SceneKit.Button3D<UIOrange3DButtonVisuals>("Buy" + name + "Button", item.gameObject);
         TextMeshProUGUI price = SceneKit.Text("Price", buyButton.gameObject);
         Shadow(buyButton, price);
         UIShopInAppButtonController buttonController = SceneKit.Add<UIShopInAppButtonController>(buyButton.gameObject,
@@ -99,7 +99,7 @@ public static partial class GameSceneScreens
             "uI3DButtonVisuals", buyButton);
         Wire(buyButton, buttonController.OnBuyButtonClicked);
 
-        SetFields(item,
+        SceneKit.SetFields(item,
             "bonusText", SceneKit.Text("Bonus", item.gameObject),
             "buttonController", buttonController);
         return item;
@@ -118,9 +118,9 @@ public static partial class GameSceneScreens
 
         bool paidWithGems = type != ShopItemType.ClockAccelerator;
         UIOrange3DButtonVisuals buyButton = paidWithGems
-            ? Button3D<UIOrange3DButtonVisuals>("Buy" + name + "Button", item.gameObject,
+            ? SceneKit.Button3D<UIOrange3DButtonVisuals>("Buy" + name + "Button", item.gameObject,
                 GlobalMaterialType.DiamondActive, GlobalMaterialType.DiamondInactive)
-            : Button3D<UIOrange3DButtonVisuals>(name + "Button", item.gameObject);
+            : SceneKit.Button3D<UIOrange3DButtonVisuals>(name + "Button", item.gameObject);
         TextMeshProUGUI cost = SceneKit.Text("Cost", buyButton.gameObject);
         if (paidWithGems)
         {
@@ -136,7 +136,7 @@ public static partial class GameSceneScreens
             "description", targetParams);
         Wire(buyButton, buttonController.OnBuyButtonClicked);
 
-        SetFields(item,
+        SceneKit.SetFields(item,
             "buttonController", buttonController,
             "paramsManager", targetParams);
         return item;
@@ -152,7 +152,7 @@ public static partial class GameSceneScreens
         ShopItemParts(item, world, nameTerm, targetTerm);
         LocalizationParamsManager targetParams = TargetParams(item);
 
-        UIOrange3DButtonVisuals button = Button3D<UIOrange3DButtonVisuals>(name + "Button", item.gameObject);
+        UIOrange3DButtonVisuals button = SceneKit.Button3D<UIOrange3DButtonVisuals>(name + "Button", item.gameObject);
         Shadow(button, SceneKit.Text("Label", button.gameObject, type == ShopItemType.DailyGift ? "CLAIM" : "WATCH"));
         UIShopSpecialElementButtonController buttonController = SceneKit.Add<UIShopSpecialElementButtonController>(button.gameObject,
             "uI3DButtonVisuals", button,
@@ -160,7 +160,7 @@ public static partial class GameSceneScreens
             "dailyGiftDescLocalize", targetParams.GetComponent<Localize>());
         Wire(button, buttonController.OnBuyButtonClicked);
 
-        SetFields(item, "buttonController", buttonController);
+        SceneKit.SetFields(item, "buttonController", buttonController);
         return item;
     }
 }

@@ -14,7 +14,7 @@ public static partial class GameSceneScreens
     private static UIFortuneWheelScreenManager BuildFortuneWheelScreen(GameSceneRefs refs)
     {
         GameObject screen = refs.FortuneWheelScreen;
-        LocalizedText("Title", screen, TermManager.GetScreenTitleTerm("fortune wheel"));
+        SceneKit.LocalizedText("Title", screen, TermManager.GetScreenTitleTerm("fortune wheel"));
 
         GameObject wheel = SceneKit.Node("Wheel", screen);
         List<FortuneWheelMultiplierMultiplier> segments = new List<FortuneWheelMultiplierMultiplier>();
@@ -25,7 +25,7 @@ public static partial class GameSceneScreens
         }
 
         Button spinButton = SceneKit.Button("SpinButton", screen);
-        Localize spinButtonText = LocalizedText("SpinText", spinButton.gameObject, null);
+        Localize spinButtonText = SceneKit.LocalizedText("SpinText", spinButton.gameObject, null);
         LocalizationParamsManager addBonusHoursParams = ParamsText("AddBonusHours", screen, null);
         LocalizationParamsManager timerParams = ParamsText("BonusTimer", screen, null);
 

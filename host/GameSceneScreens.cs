@@ -29,67 +29,17 @@ public static partial class GameSceneScreens
     }
 
     /// <summary>
-    /// Sets inspector values on a component made earlier: pairs of field name and value.
-    /// </summary>
-    private static void SetFields(Component target, params object[] fields)
-    {
-        for (int i = 0; i < fields.Length; i += 2)
-        {
-            SceneKit.Set(target, (string)fields[i], fields[i + 1]);
-        }
-    }
-
-    /// <summary>
-    /// A text with its Localize; a null term leaves the text to the code.
-    /// </summary>
-    private static Localize LocalizedText(string name, GameObject parent, string term)
-    {
-        TextMeshProUGUI label = SceneKit.Text(name, parent);
-        return SceneKit.Add<Localize>(label.gameObject, "term", term);
-    }
-
-    /// <summary>
     /// A localized text whose parameters the code sets.
     /// </summary>
     private static LocalizationParamsManager ParamsText(string name, GameObject parent, string term)
     {
-        Localize localize = LocalizedText(name, parent, term);
+        Localize localize = SceneKit.LocalizedText(name, parent, term);
         return SceneKit.Add<LocalizationParamsManager>(localize.gameObject);
     }
 
     private static RawImage RawImage(string name, GameObject parent)
     {
         return SceneKit.Add<RawImage>(SceneKit.Node(name, parent));
-    }
-
-    /// <summary>
-    /// A 3D button: Button, click animation and visuals on one object, with its normal and pressed
-    /// images and, if asked, a coin of the given materials. Its texts come with Shadow.
-    /// </summary>
-    private static T Button3D<T>(string name, GameObject parent, GlobalMaterialType? coinActive = null,
-        GlobalMaterialType coinInactive = GlobalMaterialType.CoinInactive) where T : UI3DButtonVisuals
-    {
-        GameObject node = SceneKit.Button(name, parent).gameObject;
-        Button3DClickAnimationController animationController = SceneKit.Add<Button3DClickAnimationController>(node);
-        Image normal = SceneKit.Image("Normal", node);
-        Image pressed = SceneKit.Image("Pressed", node);
-
-        List<UICoinRefreshableItem> coins = new List<UICoinRefreshableItem>();
-        if (coinActive.HasValue)
-        {
-            Image coin = SceneKit.Image("Coin", node);
-            coins.Add(SceneKit.Add<UICoinRefreshableItem>(coin.gameObject,
-                "image", coin,
-                "coloredMaterial", coinActive.Value,
-                "notColoredMaterial", coinInactive));
-        }
-
-        return SceneKit.Add<T>(node,
-            "normalImage", normal,
-            "pressedImage", pressed,
-            "coinItems", coins,
-            "buttonAnimationController", animationController,
-            "textsWithShadow", new List<UITextWithShadow>());
     }
 
     /// <summary>
