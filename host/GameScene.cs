@@ -31,6 +31,9 @@ public static class GameScene
         refs.Canvas = SceneKit.Node("Canvas", refs.Root);
         SceneKit.Add<Canvas>(refs.Canvas);
         SceneKit.Add<CanvasScaler>(refs.Canvas);
+        // Back on the main screen exits the game (action 1, ExitGame); enabled first, so an open
+        // popup or screen still takes the press.
+        SceneKit.Add<BackButtonSupport>(refs.Canvas, "action", 1);
 
         BookmarksPanel bookmarksPanel = BuildBookmarksPanel(refs);
         refs.TutorialController = BuildTutorialController(refs);

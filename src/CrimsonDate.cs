@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.IO;
 
 /// <summary>
 /// Clock wrapper whose offset is applied only in the editor. On devices it returns the plain system
@@ -30,11 +32,12 @@ public static class CrimsonDate
     {
         get
         {
-            return TimeSpan.FromHours(0);
+            return File.Exists(path) ? TimeSpan.Parse(File.ReadAllText(path), CultureInfo.InvariantCulture) : TimeSpan.FromHours(0);
         }
 
         set
         {
+            File.WriteAllText(path, value.ToString());
         }
     }
 

@@ -32,6 +32,7 @@ public class BuildingsTests
         Play.Tap("BuyButton");
         Assert.Equal(10, Play.Reader.GetBuildingLevel(0));
         Assert.Equal(0d, Play.Reader.GetCurrentCash().Value);
+        Assert.Equal("Income: 100 ", Lines("Income:")[0]);
 
         foreach (string next in new[] { "x25", "x50", "x1" })
         {
@@ -110,6 +111,10 @@ public class BuildingsTests
         Play.StartWithoutTutorial();
         Assert.Contains("TitleShadow: Worlds/pioneer_era", Play.Show());
         Assert.Contains("Title: Worlds/propeller_era", Play.Show());
+        Play.Tap("ResearchTab");
+        string bonus = Lines("Bonus:")[0];
+        Assert.Matches("^Bonus: <color=#[0-9A-F]{6}FF>\\+ 50<color=#[0-9A-F]{6}FF>%$", bonus);
+        Play.Tap("BuildingsTab");
 
         Session.Give(1e6);
         Play.Tap("NextEraButton");
@@ -119,6 +124,8 @@ public class BuildingsTests
         Assert.Contains("TitleShadow: Worlds/propeller_era", screen);
         Assert.Contains("Title: Worlds/jet_era", screen);
         Assert.DoesNotContain("pioneer_era", screen);
+        Play.Tap("ResearchTab");
+        Assert.NotEqual(bonus, Lines("Bonus:")[0]);
     }
 
     private static string[] Lines(string start)

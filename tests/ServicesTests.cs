@@ -7,7 +7,7 @@ using Xunit;
 public class ServicesTests
 {
     [Fact]
-    public void BackClosesTheOpenPopupAndOtherwiseDoesNothing()
+    public void BackClosesTheOpenPopupAndOnTheMainScreenSchedulesTheNotificationsAndQuits()
     {
         Play.StartWithoutTutorial();
         Play.Tap("SettingsButton");
@@ -16,11 +16,24 @@ public class ServicesTests
         Play.Frames(1);
         Assert.False(Play.CanTap("SettingsCloseButton"));
         Assert.False(PopupManager.Instance.IsAnyPopUpActive);
-
-        HostDriver.Back();
-        Play.Frames(1);
         Assert.False(UnityEngine.Application.QuitRequested);
-        Assert.True(Play.CanTap("SettingsButton"));
+
+        TextWriter console = Console.Error;
+        StringWriter output = new StringWriter();
+        Console.SetError(output);
+        try
+        {
+            HostDriver.Back();
+            Play.Frames(1);
+        }
+        finally
+        {
+            Console.SetError(console);
+        }
+
+        Assert.True(UnityEngine.Application.QuitRequested);
+        Assert.Equal(RV.RV.LocalNotificationSeconds.Select(seconds => $"Local notification scheduled in {seconds} s"),
+            output.ToString().Split('\n').Where(line => line.StartsWith("Local notification")).Select(line => line.Split(':')[0]));
     }
 
     [Fact]

@@ -47,7 +47,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void RestartResumesThePartReached()
+    public void RestartResumesThePartReachedWithTheTabsStillLocked()
     {
         Play.StartFirstRun();
         string folder = UnityEngine.Application.persistentDataPath;
@@ -57,6 +57,8 @@ public class TutorialTests
         Play.Quit();
 
         Play.Start(folder);
+        Assert.All(Tabs, tab => Assert.False(Play.CanTap(tab)));
+        Assert.False(Play.CanTap("MultiBuyButton"));
         string[] events = File.ReadAllLines(Path.Combine(folder, "Analytics.jsonl"));
         Assert.Single(events, line => line.Contains("\"TutorialBuyPlaneStarted\""));
         Assert.Equal(2, events.Count(line => line.Contains("\"TutorialUpgradePlaneStarted\"")));

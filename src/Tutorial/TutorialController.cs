@@ -29,7 +29,13 @@ namespace Tutorial
 
             currentPartIndex = DeviceData.TutorialCompleted ? parts.Count : DeviceData.TutorialPartReached;
 
-            // Parts done before a restart are skipped, so what they unlock is unlocked again.
+            // Parts done before a restart are skipped, so what they unlock is unlocked again. Only
+            // the first part's start locks, so a resume locks as it did before the skips unlock.
+            if (currentPartIndex > 0)
+            {
+                LockAsFirstPart();
+            }
+
             for (int i = 0; i < currentPartIndex; i++)
             {
                 parts[i].Skip();
@@ -69,6 +75,15 @@ namespace Tutorial
             {
                 End();
             }
+        }
+
+        private void LockAsFirstPart()
+        {
+            data.SetBookmarkLockedState(IdleSpaceUI.BookmarkType.Engineers, true);
+            data.SetBookmarkLockedState(IdleSpaceUI.BookmarkType.FortuneWheel, true);
+            data.SetBookmarkLockedState(IdleSpaceUI.BookmarkType.Shop, true);
+            data.SetBookmarkLockedState(IdleSpaceUI.BookmarkType.Upgrades, true);
+            data.MultiBuyButton.SetActive(false);
         }
 
         private void End()
