@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using SelbeDor;
+using Firebase;
 using Firebase.RemoteConfig;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
