@@ -5,8 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player data, loaded from PlayerData.json in the persistent data folder on first use (or new
-/// data when there is no file) and saved there when the application quits. Data of another folder
-/// is reloaded when the folder changes.
+/// data when there is no file) and saved there when the application quits.
 /// </summary>
 public static class StoredData
 {
@@ -14,13 +13,12 @@ public static class StoredData
 
     private static PlayerDataFacade cloudData;
     private static PlayerDataCloudBridge bridge;
-    private static string loadedFolder;
 
     public static PlayerDataFacade CloudData
     {
         get
         {
-            if (cloudData == null || loadedFolder != Application.persistentDataPath)
+            if (cloudData == null)
             {
                 Load();
             }
@@ -31,8 +29,7 @@ public static class StoredData
 
     private static void Load()
     {
-        loadedFolder = Application.persistentDataPath;
-        string path = Path.Combine(loadedFolder, FILE_NAME);
+        string path = Path.Combine(Application.persistentDataPath, FILE_NAME);
 
         PlayerDataContainer container;
         string savedJson = null;
@@ -70,7 +67,7 @@ public static class StoredData
     {
         if (bridge.NeedSave)
         {
-            File.WriteAllText(Path.Combine(loadedFolder, FILE_NAME), JsonSerializer.Serialize(bridge.Data));
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, FILE_NAME), JsonSerializer.Serialize(bridge.Data));
             bridge.OnSaved();
         }
 

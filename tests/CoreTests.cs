@@ -13,7 +13,6 @@ public class CoreTests
     /// </summary>
     internal static CoreBuilder NewCore()
     {
-        EngineLoop.Reset();
         Play.NewDataFolder();
         DeviceData.SkipTime = 0d;
         return new CoreBuilder(new CoreEventsUnityImpl());

@@ -11,15 +11,34 @@ using Xunit;
 /// </summary>
 internal static class Play
 {
+    /// <summary>The data folder the engine stand-in was last pointed at (null before the first).</summary>
+    private static string s_DataFolder;
+
     /// <summary>
-    /// A new, empty data folder that the engine stand-in then uses.
+    /// A new, empty data folder that the engine stand-in then uses (see UseDataFolder).
     /// </summary>
     public static string NewDataFolder()
     {
         string folder = Path.Combine(Path.GetTempPath(), "idle-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
+        UseDataFolder(folder);
         return folder;
+    }
+
+    /// <summary>
+    /// Quits the game of the last folder (which saves its data and PlayerPrefs there and clears
+    /// StoredData's, so the next use loads this folder's), resets the engine and points it at this
+    /// folder. Before the first folder nothing has run, and the default folder is left alone.
+    /// </summary>
+    private static void UseDataFolder(string folder)
+    {
+        if (s_DataFolder != null)
+        {
+            Quit();
+        }
+        EngineLoop.Reset();
+        s_DataFolder = folder;
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
     }
 
     /// <summary>
@@ -28,14 +47,13 @@ internal static class Play
     /// </summary>
     public static void Start(string dataFolder = null)
     {
-        EngineLoop.Reset();
         if (dataFolder == null)
         {
             NewDataFolder();
         }
         else
         {
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataFolder);
+            UseDataFolder(dataFolder);
         }
         HostDriver.Start();
         for (int i = 0; i < 200 && UIManager.RefreshableItemsManager == null; i++)
