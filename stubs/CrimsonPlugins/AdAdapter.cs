@@ -9,9 +9,6 @@ namespace CrimsonPlugins
         // Stand-in only: false makes the next video report a skip.
         public bool NextVideoWatched { get; set; } = true;
 
-        // Consent is given with the EULA; only a withdrawal changes it.
-        public bool HasConsent { get; private set; } = true;
-
         public bool IsRewardedVideoReady()
         {
             return true;
@@ -26,7 +23,6 @@ namespace CrimsonPlugins
 
         public void SetConsent(bool consent)
         {
-            HasConsent = consent;
         }
     }
 }

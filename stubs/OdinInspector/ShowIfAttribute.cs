@@ -8,9 +8,6 @@ namespace Sirenix.OdinInspector
     {
         public ShowIfAttribute(string memberName)
         {
-            MemberName = memberName;
         }
-
-        public string MemberName { get; }
     }
 }

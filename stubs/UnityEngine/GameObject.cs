@@ -199,20 +199,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> result = new List<T>();
-            foreach (Component component in m_Components)
-            {
-                if (component is T match)
-                {
-                    result.Add(match);
-                }
-            }
-
-            return result.ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return GetComponentInChildren<T>(false);

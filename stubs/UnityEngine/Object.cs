@@ -63,11 +63,6 @@ namespace UnityEngine
             Lifecycle.MarkDontDestroyOnLoad(target);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return ObjectCloner.Instantiate(original, null);
-        }
-
         /// <summary>
         /// Deep-copies a GameObject (or a component's GameObject, returning the matching component)
         /// with its children and components under parent, keeping local position and scale.
@@ -120,11 +115,6 @@ namespace UnityEngine
         public static bool operator !=(Object x, Object y)
         {
             return !(x == y);
-        }
-
-        public static implicit operator bool(Object exists)
-        {
-            return exists is not null && !exists.m_Destroyed;
         }
 
         public override bool Equals(object other)

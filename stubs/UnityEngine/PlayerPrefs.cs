@@ -15,11 +15,6 @@ namespace UnityEngine
         /// <summary>Each value is an int, a float or a string.</summary>
         private static Dictionary<string, object> s_Values;
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
         public static int GetInt(string key, int defaultValue)
         {
             return Values.TryGetValue(key, out object value) && value is int number ? number : defaultValue;

@@ -6,14 +6,6 @@ namespace UnityEngine
         private static readonly System.Random s_Random = new System.Random();
 
         /// <summary>
-        /// A float between min and max, both inclusive.
-        /// </summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)s_Random.NextDouble() * (max - min);
-        }
-
-        /// <summary>
         /// An int from min (inclusive) to max (exclusive); min when the range is empty.
         /// </summary>
         public static int Range(int min, int max)

@@ -19,28 +19,14 @@ namespace UnityEngine
             m_Height = height;
         }
 
-        public float x
-        {
-            get { return m_X; }
-            set { m_X = value; }
-        }
-
-        public float y
-        {
-            get { return m_Y; }
-            set { m_Y = value; }
-        }
-
         public float width
         {
             get { return m_Width; }
-            set { m_Width = value; }
         }
 
         public float height
         {
             get { return m_Height; }
-            set { m_Height = value; }
         }
 
         public Vector2 size

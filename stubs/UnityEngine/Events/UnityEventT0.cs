@@ -22,22 +22,6 @@ namespace UnityEngine.Events
             m_RuntimeCalls.RemoveAll(listener => listener.Equals(call));
         }
 
-        /// <summary>
-        /// Removes the runtime listeners only, like Unity.
-        /// </summary>
-        public void RemoveAllListeners()
-        {
-            m_RuntimeCalls.Clear();
-        }
-
-        /// <summary>
-        /// Stand-in only: adds a listener as a scene file would.
-        /// </summary>
-        public void AddPersistentListener(UnityAction<T0> call)
-        {
-            m_PersistentCalls.Add(call ?? throw new ArgumentNullException(nameof(call)));
-        }
-
         public void Invoke(T0 arg0)
         {
             List<UnityAction<T0>> calls = new List<UnityAction<T0>>(m_PersistentCalls);
