@@ -45,7 +45,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// $UNITY_PLATFORM parsed as a RuntimePlatform name, or LinuxPlayer.
+        /// $UNITY_PLATFORM parsed as a RuntimePlatform name, or LinuxPlayer when it is not set.
         /// </summary>
         public static RuntimePlatform platform
         {
@@ -57,14 +57,7 @@ namespace UnityEngine
                     return RuntimePlatform.LinuxPlayer;
                 }
 
-                if (Enum.TryParse(value, true, out RuntimePlatform parsed) && Enum.IsDefined(typeof(RuntimePlatform), parsed)
-                    && !int.TryParse(value, out _))
-                {
-                    return parsed;
-                }
-
-                Debug.LogWarning(PlatformVariable + "='" + value + "' is not a RuntimePlatform name; using LinuxPlayer.");
-                return RuntimePlatform.LinuxPlayer;
+                return Enum.Parse<RuntimePlatform>(value, true);
             }
         }
 

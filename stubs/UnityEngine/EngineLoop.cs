@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: EngineLoop (stand-in only), the player loop driven by the host. One
 // RunFrame call runs one frame: pending Starts, Update, coroutines, LateUpdate, end-of-frame
 // destruction, then a pending scene load.
-using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using UnityEngine.SceneManagement;
@@ -49,11 +48,6 @@ namespace UnityEngine
         /// </summary>
         public static void RunFrame(float deltaTime)
         {
-            if (InFrame)
-            {
-                throw new InvalidOperationException("EngineLoop.RunFrame was called during a frame.");
-            }
-
             InFrame = true;
             try
             {
@@ -104,11 +98,6 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
-            if (InFrame)
-            {
-                throw new InvalidOperationException("EngineLoop.Reset was called during a frame.");
-            }
-
             // While objects go, Destroy and LoadScene calls from their messages are only queued.
             InFrame = true;
             try

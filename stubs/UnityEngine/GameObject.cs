@@ -126,21 +126,6 @@ namespace UnityEngine
         /// </summary>
         public Component AddComponent(Type componentType)
         {
-            if (componentType == null)
-            {
-                throw new ArgumentNullException(nameof(componentType));
-            }
-
-            if (!typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
-            {
-                throw new ArgumentException("AddComponent: '" + componentType.FullName + "' is not a concrete component type.");
-            }
-
-            if (m_Destroyed)
-            {
-                throw new InvalidOperationException("AddComponent on a destroyed GameObject '" + name + "'.");
-            }
-
             if (typeof(Transform).IsAssignableFrom(componentType))
             {
                 if (componentType == typeof(RectTransform) && !(m_Transform is RectTransform))

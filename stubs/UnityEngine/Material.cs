@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Material, a shader with named colour and float properties.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -20,11 +19,6 @@ namespace UnityEngine
         /// </summary>
         public Material(Material source)
         {
-            if (source is null)
-            {
-                throw new ArgumentNullException(nameof(source));
-            }
-
             m_Shader = source.m_Shader;
             name = source.name;
             m_Colors = new Dictionary<string, Color>(source.m_Colors);

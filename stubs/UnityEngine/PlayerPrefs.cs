@@ -83,9 +83,7 @@ namespace UnityEngine
                     writer.WriteEndObject();
                 }
 
-                string temporary = path + ".tmp";
-                File.WriteAllBytes(temporary, stream.ToArray());
-                File.Move(temporary, path, true);
+                File.WriteAllBytes(path, stream.ToArray());
             }
         }
 
@@ -148,41 +146,32 @@ namespace UnityEngine
                 return values;
             }
 
-            try
+            using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
             {
-                using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
+                JsonElement root = document.RootElement;
+                if (root.TryGetProperty("ints", out JsonElement ints))
                 {
-                    JsonElement root = document.RootElement;
-                    if (root.TryGetProperty("ints", out JsonElement ints))
+                    foreach (JsonProperty property in ints.EnumerateObject())
                     {
-                        foreach (JsonProperty property in ints.EnumerateObject())
-                        {
-                            values[property.Name] = property.Value.GetInt32();
-                        }
-                    }
-
-                    if (root.TryGetProperty("floats", out JsonElement floats))
-                    {
-                        foreach (JsonProperty property in floats.EnumerateObject())
-                        {
-                            values[property.Name] = property.Value.GetSingle();
-                        }
-                    }
-
-                    if (root.TryGetProperty("strings", out JsonElement strings))
-                    {
-                        foreach (JsonProperty property in strings.EnumerateObject())
-                        {
-                            values[property.Name] = property.Value.GetString() ?? string.Empty;
-                        }
+                        values[property.Name] = property.Value.GetInt32();
                     }
                 }
-            }
-            catch (Exception exception) when (exception is JsonException || exception is InvalidOperationException
-                || exception is FormatException || exception is IOException)
-            {
-                Debug.LogError("PlayerPrefs: cannot read " + path + " (" + exception.Message + "); starting empty.");
-                values.Clear();
+
+                if (root.TryGetProperty("floats", out JsonElement floats))
+                {
+                    foreach (JsonProperty property in floats.EnumerateObject())
+                    {
+                        values[property.Name] = property.Value.GetSingle();
+                    }
+                }
+
+                if (root.TryGetProperty("strings", out JsonElement strings))
+                {
+                    foreach (JsonProperty property in strings.EnumerateObject())
+                    {
+                        values[property.Name] = property.Value.GetString() ?? string.Empty;
+                    }
+                }
             }
 
             return values;

@@ -12,16 +12,11 @@ namespace UnityEngine
     {
         /// <summary>
         /// A new T (a ScriptableObject type) filled from Resources/&lt;path&gt;.json, or null when
-        /// the file does not exist or T is not a ScriptableObject type. A malformed file throws
-        /// FormatException naming the file and field.
+        /// the file does not exist or T is not a ScriptableObject type. A file that is not JSON
+        /// throws FormatException naming the file.
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
-            if (path == null)
-            {
-                throw new ArgumentNullException(nameof(path));
-            }
-
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
             if (!typeof(ScriptableObject).IsAssignableFrom(typeof(T)) || typeof(T).IsAbstract || !File.Exists(file))
             {
@@ -40,7 +35,7 @@ namespace UnityEngine
             {
                 using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(file), options))
                 {
-                    ResourceReader.Populate(asset, document.RootElement, "Resources/" + path + ".json");
+                    ResourceReader.Populate(asset, document.RootElement);
                 }
             }
             catch (JsonException exception)

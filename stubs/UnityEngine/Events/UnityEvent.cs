@@ -14,7 +14,7 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call)
         {
-            m_RuntimeCalls.Add(call ?? throw new ArgumentNullException(nameof(call)));
+            m_RuntimeCalls.Add(call);
         }
 
         public void RemoveListener(UnityAction call)
@@ -35,7 +35,7 @@ namespace UnityEngine.Events
         /// </summary>
         public void AddPersistentListener(UnityAction call)
         {
-            m_PersistentCalls.Add(call ?? throw new ArgumentNullException(nameof(call)));
+            m_PersistentCalls.Add(call);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call)
         {
-            m_RuntimeCalls.Add(call ?? throw new ArgumentNullException(nameof(call)));
+            m_RuntimeCalls.Add(call);
         }
 
         public void RemoveListener(UnityAction<T0> call)

@@ -17,12 +17,7 @@ namespace UnityEngine.SceneManagement
         /// </summary>
         public static void RegisterScene(string name, Action build)
         {
-            if (name == null)
-            {
-                throw new ArgumentNullException(nameof(name));
-            }
-
-            s_Builders[name] = build ?? throw new ArgumentNullException(nameof(build));
+            s_Builders[name] = build;
         }
 
         /// <summary>

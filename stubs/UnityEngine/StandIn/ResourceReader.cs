@@ -13,24 +13,19 @@ namespace UnityEngine.StandIn
 {
     internal static class ResourceReader
     {
-        internal static void Populate(object target, JsonElement json, string where)
+        internal static void Populate(object target, JsonElement json)
         {
-            if (json.ValueKind != JsonValueKind.Object)
-            {
-                throw new FormatException(where + ": expected a JSON object.");
-            }
-
             foreach (FieldInfo field in SerializedFields.Get(target.GetType()))
             {
                 if (json.TryGetProperty(field.Name, out JsonElement value)
-                    && TryRead(field.FieldType, value, field.GetValue(target), where + "." + field.Name, out object result))
+                    && TryRead(field.FieldType, value, field.GetValue(target), out object result))
                 {
                     field.SetValue(target, result);
                 }
             }
         }
 
-        private static bool TryRead(Type type, JsonElement json, object current, string where, out object result)
+        private static bool TryRead(Type type, JsonElement json, object current, out object result)
         {
             result = null;
             if (typeof(Object).IsAssignableFrom(type) || typeof(IPersistentListenerHolder).IsAssignableFrom(type))
@@ -45,53 +40,46 @@ namespace UnityEngine.StandIn
 
             if (type == typeof(string))
             {
-                result = Expect(json, JsonValueKind.String, where).GetString();
+                result = json.GetString();
                 return true;
             }
 
             if (type == typeof(bool))
             {
-                if (json.ValueKind != JsonValueKind.True && json.ValueKind != JsonValueKind.False)
-                {
-                    throw new FormatException(where + ": expected true or false, found " + json.ValueKind + ".");
-                }
-
                 result = json.GetBoolean();
                 return true;
             }
 
             if (type.IsEnum)
             {
-                result = ReadEnum(type, json, where);
+                result = ReadEnum(type, json);
                 return true;
             }
 
             if (type.IsPrimitive || type == typeof(decimal))
             {
-                result = ReadNumber(type, Expect(json, JsonValueKind.Number, where), where);
+                result = ReadNumber(type, json);
                 return true;
             }
 
             if (type == typeof(Color))
             {
-                Expect(json, JsonValueKind.Object, where);
                 result = new Color(
-                    Channel(json, "r", 0f, where),
-                    Channel(json, "g", 0f, where),
-                    Channel(json, "b", 0f, where),
-                    Channel(json, "a", 1f, where));
+                    Channel(json, "r", 0f),
+                    Channel(json, "g", 0f),
+                    Channel(json, "b", 0f),
+                    Channel(json, "a", 1f));
                 return true;
             }
 
             if (type.IsArray)
             {
                 Type element = type.GetElementType();
-                Expect(json, JsonValueKind.Array, where);
                 Array array = Array.CreateInstance(element, json.GetArrayLength());
                 int index = 0;
                 foreach (JsonElement item in json.EnumerateArray())
                 {
-                    array.SetValue(ReadElement(element, item, where + "[" + index + "]"), index);
+                    array.SetValue(ReadElement(element, item), index);
                     index++;
                 }
 
@@ -102,13 +90,10 @@ namespace UnityEngine.StandIn
             if (SerializedFields.IsList(type))
             {
                 Type element = type.GetGenericArguments()[0];
-                Expect(json, JsonValueKind.Array, where);
                 IList list = (IList)Activator.CreateInstance(type);
-                int index = 0;
                 foreach (JsonElement item in json.EnumerateArray())
                 {
-                    list.Add(ReadElement(element, item, where + "[" + index + "]"));
-                    index++;
+                    list.Add(ReadElement(element, item));
                 }
 
                 result = list;
@@ -117,9 +102,8 @@ namespace UnityEngine.StandIn
 
             if (SerializedFields.IsSerializableType(type))
             {
-                Expect(json, JsonValueKind.Object, where);
                 object instance = current ?? ObjectCloner.CreateInstance(type);
-                Populate(instance, json, where);
+                Populate(instance, json);
                 result = instance;
                 return true;
             }
@@ -127,9 +111,9 @@ namespace UnityEngine.StandIn
             return false;
         }
 
-        private static object ReadElement(Type element, JsonElement item, string where)
+        private static object ReadElement(Type element, JsonElement item)
         {
-            if (TryRead(element, item, null, where, out object value))
+            if (TryRead(element, item, null, out object value))
             {
                 return value;
             }
@@ -137,86 +121,49 @@ namespace UnityEngine.StandIn
             return element.IsValueType ? Activator.CreateInstance(element) : null;
         }
 
-        private static JsonElement Expect(JsonElement json, JsonValueKind kind, string where)
-        {
-            if (json.ValueKind != kind)
-            {
-                throw new FormatException(where + ": expected " + kind + ", found " + json.ValueKind + ".");
-            }
-
-            return json;
-        }
-
-        private static float Channel(JsonElement json, string name, float missing, string where)
+        private static float Channel(JsonElement json, string name, float missing)
         {
             if (!json.TryGetProperty(name, out JsonElement channel))
             {
                 return missing;
             }
 
-            return (float)ReadNumber(typeof(float), Expect(channel, JsonValueKind.Number, where + "." + name), where + "." + name);
+            return (float)ReadNumber(typeof(float), channel);
         }
 
-        private static object ReadEnum(Type type, JsonElement json, string where)
+        private static object ReadEnum(Type type, JsonElement json)
         {
             if (json.ValueKind == JsonValueKind.String)
             {
-                if (Enum.TryParse(type, json.GetString(), false, out object parsed))
-                {
-                    return parsed;
-                }
-
-                throw new FormatException(where + ": '" + json.GetString() + "' is not a " + type.Name + ".");
+                return Enum.Parse(type, json.GetString(), false);
             }
 
-            if (json.ValueKind == JsonValueKind.Number && json.TryGetInt64(out long number))
-            {
-                return Enum.ToObject(type, number);
-            }
-
-            throw new FormatException(where + ": expected a " + type.Name + " name or number.");
+            return Enum.ToObject(type, json.GetInt64());
         }
 
-        private static object ReadNumber(Type type, JsonElement json, string where)
+        private static object ReadNumber(Type type, JsonElement json)
         {
-            try
+            if (type == typeof(float) || type == typeof(double))
             {
-                if (type == typeof(float) || type == typeof(double))
-                {
-                    return Convert.ChangeType(json.GetDouble(), type, CultureInfo.InvariantCulture);
-                }
-
-                if (type == typeof(decimal))
-                {
-                    return json.GetDecimal();
-                }
-
-                if (type == typeof(ulong) && json.TryGetUInt64(out ulong unsigned))
-                {
-                    return unsigned;
-                }
-
-                if (json.TryGetInt64(out long whole))
-                {
-                    return Convert.ChangeType(whole, type, CultureInfo.InvariantCulture);
-                }
-
-                double real = json.GetDouble();
-                if (real != Math.Floor(real))
-                {
-                    throw new FormatException(where + ": expected a whole number, found " + json.GetRawText() + ".");
-                }
-
-                return Convert.ChangeType(real, type, CultureInfo.InvariantCulture);
+                return Convert.ChangeType(json.GetDouble(), type, CultureInfo.InvariantCulture);
             }
-            catch (OverflowException)
+
+            if (type == typeof(decimal))
             {
-                throw new FormatException(where + ": " + json.GetRawText() + " does not fit in " + type.Name + ".");
+                return json.GetDecimal();
             }
-            catch (InvalidCastException)
+
+            if (type == typeof(ulong) && json.TryGetUInt64(out ulong unsigned))
             {
-                throw new FormatException(where + ": a number cannot be stored in " + type.Name + ".");
+                return unsigned;
             }
+
+            if (json.TryGetInt64(out long whole))
+            {
+                return Convert.ChangeType(whole, type, CultureInfo.InvariantCulture);
+            }
+
+            return Convert.ChangeType(json.GetDouble(), type, CultureInfo.InvariantCulture);
         }
     }
 }
