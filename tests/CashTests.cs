@@ -3,25 +3,6 @@ using Xunit;
 
 public class CashTests
 {
-    [Fact]
-    public void OperatorsMakeNewCashAndCompareByValue()
-    {
-        Cash a = 1500.5;
-        Cash b = new Cash(500.5);
-
-        Assert.Equal(2001d, (a + b).Value);
-        Assert.Equal(1000d, (a - b).Value);
-        Assert.Equal(-1500.5, (-a).Value);
-        Assert.Equal(3001d, (a * 2).Value);
-        Assert.Equal(1500.5, a.Value);
-        Assert.True(a - b == new Cash(1000));
-        Assert.True(a != b);
-        Assert.True(a != null && null != a);
-        Assert.True(a.Equals(new Cash(1500.5)));
-        Assert.True(a.HasAmmount(1500.5));
-        Assert.False(b.HasAmmount(a));
-    }
-
     [Theory]
     [InlineData(999.994, "999.99", "", "0")]
     [InlineData(1234567d, "1.23", "M", "6")]

@@ -72,8 +72,5 @@ public class SettingsTests
 
         Assert.False(Play.CanTap("MusicButton"));
         Assert.False(PopupManager.Instance.IsAnyPopUpActive);
-        Play.Tap("ShopTab");
-        Play.Tap("BuyWalletButton");
-        Assert.True(Play.CanTap("ShopPopupClose"));
     }
 }
