@@ -15,11 +15,6 @@ namespace UnityEngine
         /// <summary>Each value is an int, a float or a string.</summary>
         private static Dictionary<string, object> s_Values;
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
         public static int GetInt(string key, int defaultValue)
         {
             return Values.TryGetValue(key, out object value) && value is int number ? number : defaultValue;
@@ -88,9 +83,7 @@ namespace UnityEngine
                     writer.WriteEndObject();
                 }
 
-                string temporary = path + ".tmp";
-                File.WriteAllBytes(temporary, stream.ToArray());
-                File.Move(temporary, path, true);
+                File.WriteAllBytes(path, stream.ToArray());
             }
         }
 
@@ -153,41 +146,32 @@ namespace UnityEngine
                 return values;
             }
 
-            try
+            using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
             {
-                using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
+                JsonElement root = document.RootElement;
+                if (root.TryGetProperty("ints", out JsonElement ints))
                 {
-                    JsonElement root = document.RootElement;
-                    if (root.TryGetProperty("ints", out JsonElement ints))
+                    foreach (JsonProperty property in ints.EnumerateObject())
                     {
-                        foreach (JsonProperty property in ints.EnumerateObject())
-                        {
-                            values[property.Name] = property.Value.GetInt32();
-                        }
-                    }
-
-                    if (root.TryGetProperty("floats", out JsonElement floats))
-                    {
-                        foreach (JsonProperty property in floats.EnumerateObject())
-                        {
-                            values[property.Name] = property.Value.GetSingle();
-                        }
-                    }
-
-                    if (root.TryGetProperty("strings", out JsonElement strings))
-                    {
-                        foreach (JsonProperty property in strings.EnumerateObject())
-                        {
-                            values[property.Name] = property.Value.GetString() ?? string.Empty;
-                        }
+                        values[property.Name] = property.Value.GetInt32();
                     }
                 }
-            }
-            catch (Exception exception) when (exception is JsonException || exception is InvalidOperationException
-                || exception is FormatException || exception is IOException)
-            {
-                Debug.LogError("PlayerPrefs: cannot read " + path + " (" + exception.Message + "); starting empty.");
-                values.Clear();
+
+                if (root.TryGetProperty("floats", out JsonElement floats))
+                {
+                    foreach (JsonProperty property in floats.EnumerateObject())
+                    {
+                        values[property.Name] = property.Value.GetSingle();
+                    }
+                }
+
+                if (root.TryGetProperty("strings", out JsonElement strings))
+                {
+                    foreach (JsonProperty property in strings.EnumerateObject())
+                    {
+                        values[property.Name] = property.Value.GetString() ?? string.Empty;
+                    }
+                }
             }
 
             return values;

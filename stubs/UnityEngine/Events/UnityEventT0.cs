@@ -14,28 +14,12 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call)
         {
-            m_RuntimeCalls.Add(call ?? throw new ArgumentNullException(nameof(call)));
+            m_RuntimeCalls.Add(call);
         }
 
         public void RemoveListener(UnityAction<T0> call)
         {
             m_RuntimeCalls.RemoveAll(listener => listener.Equals(call));
-        }
-
-        /// <summary>
-        /// Removes the runtime listeners only, like Unity.
-        /// </summary>
-        public void RemoveAllListeners()
-        {
-            m_RuntimeCalls.Clear();
-        }
-
-        /// <summary>
-        /// Stand-in only: adds a listener as a scene file would.
-        /// </summary>
-        public void AddPersistentListener(UnityAction<T0> call)
-        {
-            m_PersistentCalls.Add(call ?? throw new ArgumentNullException(nameof(call)));
         }
 
         public void Invoke(T0 arg0)
