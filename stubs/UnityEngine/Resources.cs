@@ -12,8 +12,7 @@ namespace UnityEngine
     {
         /// <summary>
         /// A new T (a ScriptableObject type) filled from Resources/&lt;path&gt;.json, or null when
-        /// the file does not exist or T is not a ScriptableObject type. A file that is not JSON
-        /// throws FormatException naming the file.
+        /// the file does not exist or T is not a ScriptableObject type.
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
@@ -31,16 +30,9 @@ namespace UnityEngine
                 CommentHandling = JsonCommentHandling.Skip
             };
 
-            try
+            using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(file), options))
             {
-                using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(file), options))
-                {
-                    ResourceReader.Populate(asset, document.RootElement);
-                }
-            }
-            catch (JsonException exception)
-            {
-                throw new FormatException("Resources/" + path + ".json: " + exception.Message, exception);
+                ResourceReader.Populate(asset, document.RootElement);
             }
 
             return asset;
