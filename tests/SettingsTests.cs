@@ -62,7 +62,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void CloseHidesTheSettingsAndLetsOtherPopupsOpen()
+    public void CloseHidesTheSettingsAndLeavesNoPopupActive()
     {
         Play.StartWithoutTutorial();
         Play.Tap("SettingsButton");
