@@ -83,10 +83,9 @@ public class BuildingVisualItem : UIRefreshableItem
     {
         // Read before the upgrade call so a first purchase can still be detected afterwards.
         bool wasBuildingEverBought = StoredData.CloudData.BuildingsProgressData[buildingID].WasEverBought;
-        // The new level is computed locally from the multiplier rather than read back after the
-        // upgrade.
-        int newLevel = buildingLevel + StoredDataHelper.Buildings.GetCurrentMultiBuyMultiplier();
         IdleCoreManager.Instance.UIWriter.TryUpgradeBuilding(buildingID, StoredDataHelper.Buildings.GetCurrentMultiBuyMultiplier());
+        // Read back after the upgrade, so an attempt that cash did not cover leaves the level as it was.
+        int newLevel = CachedPlayerData.GetBuildingLevel(buildingID);
 
         // The speed-up animation plays when the new level reaches the next boost threshold, but
         // not beyond the last boost.
@@ -100,7 +99,7 @@ public class BuildingVisualItem : UIRefreshableItem
         buildingLevel = newLevel;
         Refresh();
 
-        if (!wasBuildingEverBought)
+        if (!wasBuildingEverBought && buildingLevel > 0)
         {
             PopupManager.Instance.TryDisplayGameStoryPopUp(buildingID);
         }
@@ -133,6 +132,12 @@ public class BuildingVisualItem : UIRefreshableItem
     private void OnDestroy()
     {
         UnregisterDelegates();
+
+        if (modelRenderTexture != null)
+        {
+            modelRenderTexture.Release();
+            Destroy(modelRenderTexture);
+        }
     }
 
     private void InitControllers()
@@ -144,14 +149,15 @@ public class BuildingVisualItem : UIRefreshableItem
     }
 
     /// <summary>
-    /// Releases any previous texture, then renders the model plane's camera into a texture sized to
-    /// the rect with a 32-bit depth buffer.
+    /// Releases and destroys any previous texture, then renders the model plane's camera into a
+    /// texture sized to the rect with a 32-bit depth buffer.
     /// </summary>
     private void TryCreateModelTexture()
     {
         if (modelRenderTexture != null)
         {
             modelRenderTexture.Release();
+            Destroy(modelRenderTexture);
         }
 
         // Planes are shared per index modulo 10, so the last card to run this owns that camera's

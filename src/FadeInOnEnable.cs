@@ -13,9 +13,8 @@ public class FadeInOnEnable : MonoBehaviour
 
 	private void OnEnable()
 	{
-		// The coroutine handle is not stored here, so OnDisable does not stop this run; it
-		// finishes on its own.
-		StartCoroutine(FadeCor());
+		// The handle is kept so that OnDisable stops this run.
+		fadeCor = StartCoroutine(FadeCor());
 	}
 
 	private void OnDisable()

@@ -59,8 +59,8 @@ public class SettingsMusicButtonController : MonoBehaviour
 	{
 		RefreshVisual(info);
 
-		// The isMuted check stops Init from muting again when the switch is already muted.
-		if (!DeviceData.Music && !isMuted)
+		// Muting again is harmless: the muted layout is set from the recorded positions.
+		if (!DeviceData.Music)
 		{
 			MuteMusic(info);
 		}

@@ -48,10 +48,8 @@ public class SettingsSoundsButtonController : MonoBehaviour
     public void Init(UIVisualInfo info)
     {
         RefreshVisual(info);
-        // isMuted guards against redoing the mute layout on a repeat Init. When SFX is off but
-        // already drawn muted, only the else branch runs: it sets "ON" text and colours while
-        // keeping muted positions.
-        if (DeviceData.SFX == false && isMuted == false)
+        // A repeat Init while SFX is off redraws the muted layout from the recorded positions.
+        if (DeviceData.SFX == false)
         {
             MuteSFX(info);
         }

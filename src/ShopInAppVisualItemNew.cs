@@ -91,8 +91,8 @@ public class ShopInAppVisualItemNew : UIRefreshableItem, IShopItem
     }
 
     /// <summary>
-    /// May be called again on re-init, so the old texture's GPU memory is released before a new one
-    /// is made.
+    /// May be called again on re-init, so the old texture is released and destroyed before a new
+    /// one is made.
     /// </summary>
     private void TryCreateModelTexture()
     {
@@ -100,6 +100,7 @@ public class ShopInAppVisualItemNew : UIRefreshableItem, IShopItem
         if (modelRenderTexture != null)
         {
             modelRenderTexture.Release();
+            Destroy(modelRenderTexture);
         }
 
         // The width is 26.5% of the content width minus 20. Example: content 800 gives 192; the
@@ -112,5 +113,14 @@ public class ShopInAppVisualItemNew : UIRefreshableItem, IShopItem
         modelRenderTexture.name = string.Format("{0}_RenderTexture_{1}x{2}", nameText.text, modelTextureSize.x, modelTextureSize.y);
         renderCamera.targetTexture = modelRenderTexture;
         modelTexture.texture = modelRenderTexture;
+    }
+
+    private void OnDestroy()
+    {
+        if (modelRenderTexture != null)
+        {
+            modelRenderTexture.Release();
+            Destroy(modelRenderTexture);
+        }
     }
 }

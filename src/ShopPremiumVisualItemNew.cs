@@ -105,6 +105,7 @@ public class ShopPremiumVisualItemNew : UIRefreshableItem, IShopItem
         if (modelRenderTexture != null)
         {
             modelRenderTexture.Release();
+            Destroy(modelRenderTexture);
         }
 
         var modelTextureSize = CommonMethods.GetRenderTextureSize((content.rect.width * 0.265f) - 20f, modelTextureRect.rect.size.y);
@@ -113,5 +114,14 @@ public class ShopPremiumVisualItemNew : UIRefreshableItem, IShopItem
         modelRenderTexture.name = string.Format("{0}_RenderTexture_{1}x{2}", nameText.text, modelTextureSize.x, modelTextureSize.y);
         renderCamera.targetTexture = modelRenderTexture;
         modelTexture.texture = modelRenderTexture;
+    }
+
+    private void OnDestroy()
+    {
+        if (modelRenderTexture != null)
+        {
+            modelRenderTexture.Release();
+            Destroy(modelRenderTexture);
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityEngine.UI;
+using IdleCore;
 
 /// <summary>
 /// Builds one element per building of the current world, plus a next-world button. Only the content
@@ -55,6 +56,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
         tutorialData.BuildingsBG = scrollRectInput.GetComponent<RectTransform>();
         headerVisualManager.Init(tutorialData);
 
+        PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
         PlayerDataCloudBridge.OnCloudLoaded += OnCloudLoaded;
     }
 
@@ -206,13 +208,14 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     }
 
     /// <summary>
-    /// Destroy takes effect at the end of the frame, but the lists are cleared at once, so the new
-    /// elements are indexed from zero.
+    /// Destroy takes effect at the end of the frame, so the old elements leave the layout at once;
+    /// the lists are cleared at once too, so the new elements are indexed from zero.
     /// </summary>
     private void ClearListBeforeSpawning()
     {
         foreach (var screenElem in screenElems)
         {
+            screenElem.transform.SetParent(null);
             Destroy(screenElem.gameObject);
         }
 
@@ -222,6 +225,10 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
 
     private void TryDisplayActionReminder()
     {
+        // An action is available while cash covers the upgrade of any building card.
+        var currentCash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
+        actionAvailable = buildings.Exists(x => currentCash.HasAmmount(Singleton<IdleCoreManager>.Instance.UIReader
+            .GetBuildingUpgradeCost(x.BuildingID, StoredDataHelper.Buildings.GetCurrentMultiBuyMultiplier())));
         if (actionAvailable)
         {
             // Starts the reminder once the configured delay in seconds has passed since the last
@@ -297,6 +304,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
         scrollRect.onValueChanged.RemoveListener(TryDeactivateScreenElements);
         IdleCore.CoreEventsUnityImpl.OnWorldChangedAction -= OnWorldChanged;
         IdleCore.CoreEventsUnityImpl.OnWorldResetAction -= OnReset;
+        PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
     }
 
     /// <summary>

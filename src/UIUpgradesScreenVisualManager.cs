@@ -65,6 +65,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
         this.tutorialData.ResearchBG = this.scrollRectInput.GetComponent<RectTransform>();
         // Cloud data replaces the player state, so the list is rebuilt from scratch rather than
         // diffed.
+        PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
         PlayerDataCloudBridge.OnCloudLoaded += OnCloudLoaded;
     }
 
@@ -99,6 +100,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
         actionAnimation.OnAnimationEnd -= OnActioAnimationEnd;
         CoreEventsUnityImpl.OnWorldChangedAction -= OnWorldChanged;
         CoreEventsUnityImpl.OnWorldResetAction -= OnWorldResetAction;
+        PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
     }
 
     /// <summary>
@@ -171,12 +173,14 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     }
 
     /// <summary>
-    /// The loop stops at the first card whose next-level cost the current cash covers.
+    /// The loop stops at the first card whose next-level cost the current cash covers; with no card
+    /// no action is available.
     /// </summary>
     private void CheckActionAvailability()
     {
         var currentCash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
         Cash cost = (Cash)0;
+        actionAvailable = false;
         foreach(var upgrade in currentUpgrades)
         {
             cost = upgrade.UpgradeInfo.NextLevelCost;

@@ -18,6 +18,14 @@ public class BuildingsTests
         Assert.Contains("Level: 1", screen);
         Assert.Contains("Label: Upgrades/upgrade", screen);
         Assert.False(Play.CanTap("BuyButton"));
+
+        // An upgrade that the cash does not cover changes neither the card nor the popups.
+        Play.Tap("StoryNoteClose");
+        BuildingVisualItem second = UnityEngine.Object.FindObjectsOfType<BuildingVisualItem>().Single(card => card.BuildingID == 1);
+        second.OnUpgradeButton();
+        Assert.Equal(0, second.BuildingLevel);
+        Assert.Equal(0, Play.Reader.GetBuildingLevel(1));
+        Assert.False(PopupManager.Instance.IsAnyPopUpActive);
     }
 
     [Fact]

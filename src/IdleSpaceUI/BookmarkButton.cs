@@ -99,6 +99,11 @@ namespace IdleSpaceUI
                     button.interactable = true;
                     ButtonReleaseAction();
                 }
+                else if (forceRefresh)
+                {
+                    // The selected tab gets its pressed look back once it is unlocked.
+                    ButtonPressAction();
+                }
             }
 
             // forceRefresh lasts for exactly one frame.
@@ -116,7 +121,13 @@ namespace IdleSpaceUI
         private void LockedButtonAction()
         {
             normalBG.gameObject.SetActive(true);
+            pressedBG.gameObject.SetActive(false);
             visualItem.RefreshIconBg(true,true);
+
+            if (isAlreadyPressed && onButtonObject != null)
+            {
+                onButtonObject.transform.localPosition = onButtonObject.transform.localPosition.ChangeY(iconReleasedPosY);
+            }
         }
         
         /// <summary>
