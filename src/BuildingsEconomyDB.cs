@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using UnityEngine;
 
@@ -95,10 +96,10 @@ public class BuildingsEconomyDB : ScriptableObject
                 data[i + 1, j] = RemoveCommas(data[i + 1, j]);
                 data[i + 2, j] = RemoveCommas(data[i + 2, j]);
 
-                // Cells that fail to parse become 0.
-                double.TryParse(data[i, j], out poolCost);
-                double.TryParse(data[i + 1, j], out poolIncome);
-                double.TryParse(data[i + 2, j], out poolTime);
+                // Cells are read with a dot as the decimal separator; cells that fail to parse become 0.
+                double.TryParse(data[i, j], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out poolCost);
+                double.TryParse(data[i + 1, j], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out poolIncome);
+                double.TryParse(data[i + 2, j], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out poolTime);
 
                 newBuildingEconomyList.AddElemToList(poolCost, poolIncome, poolTime);
             }

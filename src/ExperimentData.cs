@@ -133,9 +133,8 @@ public class ExperimentData
         
         var activeMask = 0;
         
-        // Comparing only counts means a JSON with the same number of keys, but different names,
-        // still activates all fields.
-        if (possibleVariables.Count == activeVariables.Count)
+        // All fields are active only when the JSON names every one of them.
+        if (possibleVariables.All(activeVariables.Contains))
         {
             activeMask = -1; // all bits set to 1
         }

@@ -83,7 +83,7 @@ public static class TermManager
 	/// </summary>
 	public static string GetUpgradeNameTerm(string name, int level)
 	{
-		if (name.Equals("income boost", System.StringComparison.CurrentCultureIgnoreCase))
+		if (name.Equals("income boost", System.StringComparison.InvariantCultureIgnoreCase))
 		{
 			return "Upgrades/" + Format(name);
 		}
@@ -98,9 +98,8 @@ public static class TermManager
     {
         string formattedKey = key.Replace(" ", "_");
         formattedKey = formattedKey.Replace("'", string.Empty);
-        // ToLower follows the current culture, so the key can differ on devices with other locale
-        // casing rules.
-        formattedKey = formattedKey.ToLower();
+        // Lowercased without the device culture, so the key is the same on every device.
+        formattedKey = formattedKey.ToLowerInvariant();
         return formattedKey;
     }
 }

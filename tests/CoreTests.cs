@@ -67,6 +67,7 @@ public class CoreTests
 
         Assert.Equal(reader.GetBuildingIncome(0) * 3, reader.GetCurrentCash());
         Assert.Equal(1d, StoredData.CloudData.BuildingsProgressData[0].IncomeProgress, 6);
+        Assert.Equal(0d, StoredData.CloudData.BuildingsProgressData[1].IncomeProgress);
         Assert.True(CrimsonDate.UtcNow - Data.LastIncomeTime < TimeSpan.FromSeconds(1));
     }
 
@@ -148,5 +149,25 @@ public class CoreTests
         Assert.Equal(3, reader.GetFortuneWheelMultiplier());
         Assert.Equal(90d, reader.GetFortuneWheelBonusTimeleft());
         Assert.Equal(lastIncomeTime, Data.LastIncomeTime);
+    }
+
+    /// <summary>
+    /// A stored building list shorter than the game's keeps its entries and gets the missing ones
+    /// after them, so every position holds the building of that ID.
+    /// </summary>
+    [Fact]
+    public void ShortStoredBuildingListIsCompletedAfterItsEntries()
+    {
+        Play.NewDataFolder();
+        PlayerDataList<BuildingProgressData> buildings = StoredData.CloudData.BuildingsProgressData;
+        for (int i = 0; i < 5; i++)
+        {
+            buildings.Add(new BuildingProgressData { ID = i, Level = i });
+        }
+
+        new CoreBuilder(new CoreEventsUnityImpl());
+
+        Assert.Equal(Enumerable.Range(0, DBs.CommonSettings.BuildingsAmount), buildings.Select(b => b.ID));
+        Assert.Equal(4, buildings[4].Level);
     }
 }

@@ -29,8 +29,11 @@ public class DataTests
     [Fact]
     public void TermsAndSuffixesFollowTheirSpecialCases()
     {
-        Assert.Equal("Upgrades/income_boost", TermManager.GetUpgradeNameTerm("Income Boost", 4));
-        Assert.Equal("Upgrades/pilots_big_jet_3", TermManager.GetUpgradeNameTerm("Pilot's Big Jet", 3));
+        using (new DeviceCulture("tr-TR"))
+        {
+            Assert.Equal("Upgrades/income_boost", TermManager.GetUpgradeNameTerm("Income Boost", 4));
+            Assert.Equal("Upgrades/pilots_big_jet_3", TermManager.GetUpgradeNameTerm("Pilot's Big Jet", 3));
+        }
         Assert.Equal("_World3_v1", Names.DBSuffix.GetWorldDBSuffix(3) + Names.DBSuffix.GetEconomyExperimentVariantDBSuffix(2));
         Assert.Equal("_v2", Names.DBSuffix.GetEconomyExperimentVariantDBSuffix(2, true));
     }

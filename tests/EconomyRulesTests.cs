@@ -16,8 +16,17 @@ public class EconomyRulesTests
 
         StoredData.CloudData.BuildingsProgressData[1].Level = last - 1;
         Assert.Equal(rows[last - 1].Cost + lastCost, reader.GetBuildingUpgradeCost(1, 2).Value);
-        // A run that crosses the end is priced wholly by the doubling rule.
-        Assert.Equal(lastCost * (0.5 + 1 + 2), reader.GetBuildingUpgradeCost(1, 3).Value);
+
+        // A run that crosses the end costs what its levels cost one by one (building 6's first
+        // rows do not double).
+        double oneByOne = 0;
+        for (int level = 2; level < 2 + 25; level++)
+        {
+            StoredData.CloudData.BuildingsProgressData[6].Level = level;
+            oneByOne += reader.GetBuildingUpgradeCost(6).Value;
+        }
+        StoredData.CloudData.BuildingsProgressData[6].Level = 2;
+        Assert.Equal(oneByOne, reader.GetBuildingUpgradeCost(6, 25).Value);
 
         StoredData.CloudData.BuildingsProgressData[1].Level = last + 1;
         Assert.Equal(lastCost * 2, reader.GetBuildingUpgradeCost(1).Value);

@@ -81,6 +81,7 @@ public class ExperimentTests
     [InlineData("""{"ignoreThisVariable":"true"}""", false, "ignoreThisVariable", true)]
     [InlineData("""{"ignoreThisVariable":"true","extra":"1"}""", false, "ignoreThisVariable", true)]
     [InlineData("""{"extra":"1","more":"2"}""", false, "", false)]
+    [InlineData("""{"extra":"1"}""", false, "", false)]
     [InlineData("{}", true, "ignoreThisVariable", false)]
     public void MaskActivatesTheFieldsNamedInTheJson(string json, bool isDefault, string active, bool value)
     {

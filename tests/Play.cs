@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using IdleCore;
 using UnityEngine;
@@ -128,4 +129,22 @@ internal static class Play
     public static UIReader Reader => IdleCoreManager.Instance.UIReader;
 
     public static UIWriter Writer => IdleCoreManager.Instance.UIWriter;
+}
+
+/// <summary>
+/// Sets the current culture, as a device locale does, until disposed.
+/// </summary>
+internal sealed class DeviceCulture : IDisposable
+{
+    private readonly CultureInfo previous = CultureInfo.CurrentCulture;
+
+    public DeviceCulture(string name)
+    {
+        CultureInfo.CurrentCulture = new CultureInfo(name);
+    }
+
+    public void Dispose()
+    {
+        CultureInfo.CurrentCulture = previous;
+    }
 }

@@ -117,8 +117,11 @@ public class RemoteValuesTests
     [Fact]
     public void FloatParsesAndEmptyStringTakesTheDefault()
     {
-        Assert.Equal(1.5f, (float)new RVData("1.5", "2"));
-        Assert.Equal(2f, (float)new RVData("1,5x", "2"));
+        using (new DeviceCulture("de-DE"))
+        {
+            Assert.Equal(1.5f, (float)new RVData("1.5", "2"));
+            Assert.Equal(2.5f, (float)new RVData("1,5x", "2.5"));
+        }
         Assert.Equal("dflt", (string)new RVData("", "dflt"));
     }
 

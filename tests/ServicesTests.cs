@@ -139,5 +139,17 @@ public class ServicesTests
             "{\"category\":\"Transaction\",\"action\":\"InApp\",\"label\":\"Purchased\",\"data\":{\"product\":\"Wallet\"}}"
         }.Select(line => Array.IndexOf(lines, line)).ToArray();
         Assert.True(0 <= order[0] && order[0] < order[1] && order[1] < order[2], string.Join(",", order));
+
+        SelbeDor.Other.TempError.ICloudException.LogEvent("e");
+        SelbeDor.Other.GlobalInitializer.InitializationFailed.LogEvent("g");
+        SelbeDor.Other.FileValidation.FileNotInJson.LogEvent("p", true);
+        SelbeDor.Other.FileValidation.JsonNotDownloadedYetHarmless.LogEvent("p", true);
+        Assert.Equal(new[]
+        {
+            "{\"category\":\"Other\",\"action\":\"TempError\",\"label\":\"ICloudException\",\"data\":{\"exceptionMessage\":\"e\"}}",
+            "{\"category\":\"Other\",\"action\":\"GlobalInitializer\",\"label\":\"InitializationFailed\",\"data\":{\"globalName\":\"g\"}}",
+            "{\"category\":\"Other\",\"action\":\"FileValidation\",\"label\":\"FileNotInJson\",\"data\":{\"relativePath\":\"p\",\"isFromDisk\":true}}",
+            "{\"category\":\"Other\",\"action\":\"FileValidation\",\"label\":\"JsonNotDownloadedYetHarmless\",\"data\":{\"relativePath\":\"p\",\"isFromDisk\":true}}"
+        }, File.ReadAllLines(Path.Combine(folder, "Analytics.jsonl")).TakeLast(4));
     }
 }

@@ -35,19 +35,23 @@ public class SheetImportTests
     [InlineData("12,500", 12500d)]
     [InlineData("n/a", 0d)]
     [InlineData(null, 0d)]
-    public void SheetCellLosesItsCommasAndABadCellReadsZero(string cell, double expected)
+    [InlineData("2.5", 2.5d)]
+    public void SheetCellLosesItsCommasReadsADotAsTheDecimalPointAndABadCellReadsZero(string cell, double expected)
     {
-        string[,] sheet =
+        using (new DeviceCulture("de-DE"))
         {
-            { "cost", cell, "", "", "" },
-            { "income", cell, "", "", "" },
-            { "time", cell, "", "", "" },
-        };
-        BuildingsEconomyDB db = new BuildingsEconomyDB();
+            string[,] sheet =
+            {
+                { "cost", cell, "", "", "" },
+                { "income", cell, "", "", "" },
+                { "time", cell, "", "", "" },
+            };
+            BuildingsEconomyDB db = new BuildingsEconomyDB();
 
-        db.AddElemToList(sheet, 0);
+            db.AddElemToList(sheet, 0);
 
-        BuildingLevelInfo level = db.Buildings.Single().EconomyInfo.Single();
-        Assert.Equal((expected, expected, expected), (level.Cost, level.Income, level.Time));
+            BuildingLevelInfo level = db.Buildings.Single().EconomyInfo.Single();
+            Assert.Equal((expected, expected, expected), (level.Cost, level.Income, level.Time));
+        }
     }
 }

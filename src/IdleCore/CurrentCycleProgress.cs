@@ -23,9 +23,8 @@ namespace IdleCore
         }
 
         /// <summary>
-        /// Fills empty or wrong-sized lists on construction. Each check only appends and never
-        /// clears, so a list that already holds some entries but not the expected count grows past
-        /// it instead of being replaced.
+        /// Fills empty or wrong-sized lists on construction. The building and boost lists keep
+        /// their entries and get only the missing ones; the upgrade list is rebuilt in full.
         /// </summary>
         private void Init()
         {
@@ -33,11 +32,11 @@ namespace IdleCore
             var temporaryIncomeBoostsData = playerProgressData.CommonVariables.TemporaryBoostsData;
             var upgradesData = playerProgressData.UpgradesProgressData;
 
-            // Building IDs are assigned from the loop index, so the list position matches the
-            // building ID only when the list started empty.
+            // Building IDs are assigned from the loop index, which starts after the stored entries,
+            // so the list position matches the building ID.
             if (buildingsData.Count != DBs.CommonSettings.BuildingsAmount)
             {
-                for (int i = 0; i < DBs.CommonSettings.BuildingsAmount; i++)
+                for (int i = buildingsData.Count; i < DBs.CommonSettings.BuildingsAmount; i++)
                 {
                     var newData = new BuildingProgressData();
                     buildingsData.Add(newData);
@@ -47,7 +46,7 @@ namespace IdleCore
 
             if(temporaryIncomeBoostsData.Count != CoreConstants.TEMPORARY_BOOSTS_COUNT)
             {
-                for (int i = 0; i < CoreConstants.TEMPORARY_BOOSTS_COUNT; i++)
+                for (int i = temporaryIncomeBoostsData.Count; i < CoreConstants.TEMPORARY_BOOSTS_COUNT; i++)
                 {
                     var newData = new TemporaryBoostData(i);
                     temporaryIncomeBoostsData.Add(newData);
@@ -59,6 +58,7 @@ namespace IdleCore
             // methods size it from BuildingsAmount + 1.
             if (upgradesData.Count != 61)
             {
+                upgradesData.Clear();
                 for (int i = 0; i < 61; i++)
                 {
                     var newData = new UpgradeProgressData();

@@ -33,10 +33,9 @@ namespace IdleCore
         }
 
         /// <summary>
-        /// Sums the table costs for levels level through level+count-1. If that range runs past the
-        /// table, every step is priced as the last table cost times 2^(level - lastIndex + i), even
-        /// the steps that would still be inside the table. For example, with lastIndex 9, level 11
-        /// and count 2, the price is last cost × (4 + 8).
+        /// Sums the table costs for levels level through level+count-1. Steps past the table are
+        /// priced as the last table cost times 2^(level - lastIndex + i). For example, with
+        /// lastIndex 9, level 11 and count 2, the price is last cost × (4 + 8).
         /// </summary>
         public Cash GetBuildingUpgradeCost(int buildingID, int level, int count = 1)
         {
@@ -54,8 +53,8 @@ namespace IdleCore
                 var lastIndex = DBs.BuildingsEconomyDB(currentWorldID).Buildings[buildingID % 10].EconomyInfo.Count - 1;
                 for (int i = 0; i < count; i++)
                 {
-                    double multiplier = Math.Pow(2f, level - lastIndex + i);
-                    cost.Value += DBs.BuildingsEconomyDB(currentWorldID).Buildings[buildingID % 10].EconomyInfo[lastIndex].Cost * multiplier;
+                    double multiplier = Math.Pow(2f, Math.Max(0, level - lastIndex + i));
+                    cost.Value += DBs.BuildingsEconomyDB(currentWorldID).Buildings[buildingID % 10].EconomyInfo[Math.Min(level + i, lastIndex)].Cost * multiplier;
                 }
             }
 

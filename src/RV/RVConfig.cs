@@ -82,19 +82,28 @@ namespace RV
         {
             if (FileExists())
             {
-                var root = JSON.Parse(File.ReadAllText(CommonMethods.CombinePaths(new[] { Application.persistentDataPath, CONFIG_FILE })));
-
-                if (root != null)
+                try
                 {
-                    cachedConfig = new Dictionary<string, string>();
+                    var root = JSON.Parse(File.ReadAllText(CommonMethods.CombinePaths(new[] { Application.persistentDataPath, CONFIG_FILE })));
 
-                    for (int i = 0; i < root[CONFIG_KEY].AsArray.Count; i++)
+                    if (root != null)
                     {
-                        var key = root[CONFIG_KEY][i][CONFIG_PAIR_KEY_KEY];
-                        var value = root[CONFIG_KEY][i][CONFIG_PAIR_VALUE_KEY];
-                        // Duplicate keys in the file throw here.
-                        cachedConfig.Add(key, value);
+                        cachedConfig = new Dictionary<string, string>();
+
+                        for (int i = 0; i < root[CONFIG_KEY].AsArray.Count; i++)
+                        {
+                            var key = root[CONFIG_KEY][i][CONFIG_PAIR_KEY_KEY];
+                            var value = root[CONFIG_KEY][i][CONFIG_PAIR_VALUE_KEY];
+                            // Duplicate keys in the file throw here.
+                            cachedConfig.Add(key, value);
+                        }
                     }
+                }
+                catch (System.Exception e)
+                {
+                    // A corrupted or truncated file leaves no cached value, so reads take the defaults.
+                    Debug.LogError($"RVConfig. Reading the cached config failed: {e.Message}");
+                    cachedConfig = new Dictionary<string, string>();
                 }
 
                 // Set only when a file was found. Without one, every read checks for the file

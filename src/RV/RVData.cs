@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace RV
@@ -144,9 +145,8 @@ namespace RV
             
             try
             {
-                // Convert uses the current culture, so "1.5" can fail where the decimal separator
-                // is a comma.
-                value = Convert.ToDouble(stringValue);
+                // Remote values use a dot as the decimal separator, whatever the device culture.
+                value = Convert.ToDouble(stringValue, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -154,7 +154,7 @@ namespace RV
              
                 try
                 {
-                    value = Convert.ToDouble(defaultValue);
+                    value = Convert.ToDouble(defaultValue, CultureInfo.InvariantCulture);
                 }
                 catch
                 {

@@ -51,10 +51,11 @@ namespace RV
         public void DiscardDownloading()
         {
             // Only acts while a delayed download is running. The handle is cleared when the
-            // download ends.
+            // download ends or is discarded.
             if (downloadCoroutine != null)
             {
                 StopCoroutine(downloadCoroutine);
+                downloadCoroutine = null;
 
                 CallOnRVDownloadedAction(false);
                 

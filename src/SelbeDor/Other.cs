@@ -31,11 +31,7 @@ namespace SelbeDor
             }
         }
         
-        /// <summary>
-        /// TempError and GlobalInitializer take their base generic argument from AppFocus, not from
-        /// themselves, so ActionName for their events comes from AnalyticsAction&lt;AppFocus&gt;.
-        /// </summary>
-        public class TempError : AnalyticsAction<AppFocus>
+        public class TempError : AnalyticsAction<TempError>
         {
             public class ICloudException : AnalyticsLabel<ICloudException>
             {
@@ -160,14 +156,10 @@ namespace SelbeDor
         }
         
         
-        public class GlobalInitializer : AnalyticsAction<AppFocus>
+        public class GlobalInitializer : AnalyticsAction<GlobalInitializer>
         {
             public class InitializationFailed : AnalyticsLabel<InitializationFailed>
             {
-                /// <summary>
-                /// LabelName is not passed here, so this event is logged at action level even
-                /// though it is declared as a label class.
-                /// </summary>
                 public static void LogEvent(string name)
                 {
                     var data = new Dictionary<string, object>
@@ -176,7 +168,7 @@ namespace SelbeDor
                     };
                     
                     // The payload key is "globalName", not "name".
-                    Analytics.LogEvent(CategoryName, ActionName, data);
+                    Analytics.LogEvent(CategoryName, ActionName, LabelName, data);
                 }
             }
         }
@@ -195,8 +187,8 @@ namespace SelbeDor
         public class FileValidation : AnalyticsAction<FileValidation>
         {
             /// <summary>
-            /// The FileValidation labels below all leave out LabelName, so only their data fields
-            /// tell the failure kinds apart in reports.
+            /// FileErrorEmpty, FailedToValidateCRC and JsonParseProblem leave out LabelName, so their
+            /// data fields tell them apart in reports; the two labels with the same fields send it.
             /// </summary>
             public class FileErrorEmpty : AnalyticsLabel<FileErrorEmpty>
             {
@@ -234,8 +226,8 @@ namespace SelbeDor
             }
             
             /// <summary>
-            /// This label differs from FileNotInJson only by class; both send the same relativePath
-            /// and isFromDisk fields.
+            /// This label and FileNotInJson send the same relativePath and isFromDisk fields, so each
+            /// sends its LabelName too.
             /// </summary>
             public class JsonNotDownloadedYetHarmless : AnalyticsLabel<JsonNotDownloadedYetHarmless>
             {
@@ -247,7 +239,7 @@ namespace SelbeDor
                         {"isFromDisk", isFromDisk}
                     };
                     
-                    Analytics.LogEvent(CategoryName, ActionName, data);
+                    Analytics.LogEvent(CategoryName, ActionName, LabelName, data);
                 }
             }
             
@@ -261,7 +253,7 @@ namespace SelbeDor
                         {"isFromDisk", isFromDisk}
                     };
                     
-                    Analytics.LogEvent(CategoryName, ActionName, data);
+                    Analytics.LogEvent(CategoryName, ActionName, LabelName, data);
                 }
             }
 
