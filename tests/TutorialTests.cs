@@ -68,6 +68,31 @@ public class TutorialTests
     }
 
     [Fact]
+    public void AfterARestartOnTheResearchTabTheTutorialCanStillTapIt()
+    {
+        Play.StartFirstRun();
+        string folder = UnityEngine.Application.persistentDataPath;
+        Play.Frames(6, 1f);
+        Play.Tap("TutorialIndicator");
+        Play.Tap("BuyButton");
+        Play.Tap("StoryNoteClose");
+        DebugMethods.SkipTime(1);
+        Run.Tick();
+        Play.Frames(6, 1f);
+        Play.Tap("BuyButton");
+        Play.Frames(6, 1f);
+        Play.Tap("TutorialIndicator");
+        Play.Tap("ResearchTab");
+        Play.Quit();
+
+        Play.Start(folder);
+        Play.Frames(8, 1f);
+        Play.Tap("TutorialIndicator");
+        Play.Tap("ResearchTab");
+        Assert.Contains("TutorialStory: Tutorial/BuyResearch\n", Play.Show());
+    }
+
+    [Fact]
     public void SkipTutorialEndsItAndUnlocksEveryTab()
     {
         Play.StartFirstRun();

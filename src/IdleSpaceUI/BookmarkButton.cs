@@ -101,7 +101,8 @@ namespace IdleSpaceUI
                 }
                 else if (forceRefresh)
                 {
-                    // The selected tab gets its pressed look back once it is unlocked.
+                    // The selected tab gets its pressed look back, and can be tapped, once it is unlocked.
+                    button.interactable = true;
                     ButtonPressAction();
                 }
             }
