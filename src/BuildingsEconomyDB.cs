@@ -85,10 +85,10 @@ public class BuildingsEconomyDB : ScriptableObject
         // The loop runs only while a complete trio of rows remains.
         while (i < data.GetLength(0) - 2)
         {
-            BuildingInfo newBuildingEconomyList = new BuildingInfo();
-            newBuildingEconomyList.EconomyInfo = new List<BuildingLevelInfo>();
+            BuildingInfo newBuildingInfo = new BuildingInfo();
+            newBuildingInfo.EconomyInfo = new List<BuildingLevelInfo>();
             // The ID encodes world and position, for example world 2, building 4 gives 24.
-            newBuildingEconomyList.BuildingID = worldID * 10 + buildingNumber;
+            newBuildingInfo.BuildingID = worldID * 10 + buildingNumber;
 
             for (int j = 1; j < data.GetLength(1) - 3; j++)
             {
@@ -101,10 +101,10 @@ public class BuildingsEconomyDB : ScriptableObject
                 double.TryParse(data[i + 1, j], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out poolIncome);
                 double.TryParse(data[i + 2, j], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out poolTime);
 
-                newBuildingEconomyList.AddElemToList(poolCost, poolIncome, poolTime);
+                newBuildingInfo.AddElemToList(poolCost, poolIncome, poolTime);
             }
 
-            buildings.Add(newBuildingEconomyList);
+            buildings.Add(newBuildingInfo);
 
             i = i + 3;
             buildingNumber++;

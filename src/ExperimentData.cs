@@ -29,8 +29,8 @@ public class ExperimentData
     {
         foreach (var fieldName in GetAllVariableNames(true))
         {
-            var field = GetFieldValue(toCopy, fieldName); // getting field by names
-            SetFieldValue(this, fieldName, field); // Setting values 
+            var fieldValue = GetFieldValue(toCopy, fieldName); // getting field by names
+            SetFieldValue(this, fieldName, fieldValue); // Setting values 
         }
     }
     

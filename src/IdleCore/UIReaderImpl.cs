@@ -112,10 +112,10 @@ namespace IdleCore
         public int GetBuildingUpgradeBonus(int buildingID)
         {
             var increase = 0;
-            var buildingLevel = currentCycleProgressReader.GetUpgradeLevel(buildingID, UpgradeType.BuildingIncomeUpgrade);
-            increase += (int)(buildingLevel * DBs.CommonSettings.UpgradeMultiplier * 100);
-            var worldLevel = currentCycleProgressReader.GetUpgradeLevel(buildingID, UpgradeType.CashIncomeUpgrade);
-            increase += (int)(worldLevel * DBs.CommonSettings.UpgradeMultiplier * 100);
+            var buildingUpgradeLevel = currentCycleProgressReader.GetUpgradeLevel(buildingID, UpgradeType.BuildingIncomeUpgrade);
+            increase += (int)(buildingUpgradeLevel * DBs.CommonSettings.UpgradeMultiplier * 100);
+            var cashUpgradeLevel = currentCycleProgressReader.GetUpgradeLevel(buildingID, UpgradeType.CashIncomeUpgrade);
+            increase += (int)(cashUpgradeLevel * DBs.CommonSettings.UpgradeMultiplier * 100);
 
             return increase; 
         }

@@ -39,9 +39,9 @@ namespace IdleCore
 
                 // Income progress is reset only when the cycle time differs between the old and
                 // new level. Otherwise the partly filled cycle is kept.
-                double completedTime = buildingsEconomyReader.GetBuildingIncomeRequiredTime(buildingID, currentLevel);
+                double currentRequiredTime = buildingsEconomyReader.GetBuildingIncomeRequiredTime(buildingID, currentLevel);
                 double requiredTime = buildingsEconomyReader.GetBuildingIncomeRequiredTime(buildingID, currentLevel + count);
-                if (completedTime != requiredTime)
+                if (currentRequiredTime != requiredTime)
                 {
                     SetBuildingIncomeProgress(buildingID, 0);
                 }
@@ -74,20 +74,20 @@ namespace IdleCore
                 {
                     string[] data = DeviceData.BuildingProgressTracker.Split(',');
                     // Convert.ToInt32 throws if the stored text is not an integer.
-                    int bID = System.Convert.ToInt32(data[0]);
-                    int count_ = System.Convert.ToInt32(data[1]);
+                    int trackedBuildingID = System.Convert.ToInt32(data[0]);
+                    int trackedCount = System.Convert.ToInt32(data[1]);
 
-                    if (bID == buildingID)
+                    if (trackedBuildingID == buildingID)
                     {
-                        count_ += count;
+                        trackedCount += count;
                     }
                     else
                     {
-                        bID = buildingID;
-                        count_ = count;
+                        trackedBuildingID = buildingID;
+                        trackedCount = count;
                     }
 
-                    DeviceData.BuildingProgressTracker = string.Format("{0},{1}", bID, count_);
+                    DeviceData.BuildingProgressTracker = string.Format("{0},{1}", trackedBuildingID, trackedCount);
                 }
                 else
                 {
@@ -202,7 +202,7 @@ namespace IdleCore
         /// </summary>
         public void TryResetWorld()
         {
-            double ERB = currentCycleProgressReader.GetEngineersCountAfterReset();
+            double engineersAfterReset = currentCycleProgressReader.GetEngineersCountAfterReset();
             double engineersCount = currentCycleProgressReader.GetCurrentEngineersCount();
             int worldID = currentCycleProgressReader.GetCurrentWorldID();
             int buildingsBuiltCount = currentCycleProgressReader.GetCurrentBuildingsCount();
@@ -215,7 +215,7 @@ namespace IdleCore
             }
 
             // The new total is floored, for example 12 + 3.7 gives 15.
-            engineersCount = engineersCount + ERB;
+            engineersCount = engineersCount + engineersAfterReset;
             engineersCount = System.Math.Floor(engineersCount);
 
             currentCycleProgressWriter.SetResetNumber(resetNumber + 1);
@@ -224,7 +224,7 @@ namespace IdleCore
             currentCycleProgressWriter.SetCurrentEngineersCount(engineersCount);
             currentCycleProgressWriter.SetCurrentWorldID(0);
             // The event carries only the gained amount, not the new total.
-            CoreEventsUnityImpl.OnWorldResetAction.Invoke(new Cash(ERB));
+            CoreEventsUnityImpl.OnWorldResetAction.Invoke(new Cash(engineersAfterReset));
 
             coreEvents.OnWorldReloaded(false, 0);
         }

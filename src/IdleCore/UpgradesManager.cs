@@ -28,7 +28,7 @@ namespace IdleCore
             int worldID = CachedPlayerData.WorldID;
 
             List<UpgradeInfo> upgradesInfo = DBs.UpgradesEconomyDB(worldID, 1, false).UpgradesInfo;
-            List<Upgrade> upgradeForDb = new List<Upgrade>();
+            List<Upgrade> upgrades = new List<Upgrade>();
 
             foreach (UpgradeInfo upgradeInfo in upgradesInfo)
             {
@@ -51,12 +51,12 @@ namespace IdleCore
                     nextLevelCost = bigCost * (upgradeInfo.TargetID + (int)upgradeInfo.UpgradeType * 10 * (worldID + 1) + 1) * Math.Pow(15, level);
                 }
 
-                upgradeForDb.Add(new Upgrade(upgradeInfo.TargetID, level, (Cash)nextLevelCost, upgradeInfo.UpgradeType));
+                upgrades.Add(new Upgrade(upgradeInfo.TargetID, level, (Cash)nextLevelCost, upgradeInfo.UpgradeType));
             }
 
-            upgradeForDb = upgradeForDb.OrderBy(x => x.NextLevelCost.Value).ToList();
+            upgrades = upgrades.OrderBy(x => x.NextLevelCost.Value).ToList();
 
-            return upgradeForDb;
+            return upgrades;
         }
     }
 }
