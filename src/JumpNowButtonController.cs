@@ -23,7 +23,7 @@ public class JumpNowButtonController : MonoBehaviour
 	{
 		uI3DButtonVisuals.Init(ShouldBeButtonActive, RefreshStuffWhenButtonStateChanged, false);
 		// The cost is read once at Init, so a later change of world needs another Init.
-		cost = (Cash)DBs.CommonWorldSettings.WorldSettings[CachedPlayerData.WorldID].NextWorldUnlockCostWithAd;
+		cost = DBs.CommonWorldSettings.WorldSettings[CachedPlayerData.WorldID].NextWorldUnlockCostWithAd;
 		RefreshCost();
 	}
 

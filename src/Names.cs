@@ -21,8 +21,7 @@ public class Names
 		/// </summary>
 		public static string GetWorldDBSuffix(int worldID)
 		{
-			string suffix = "_World" + worldID.ToString();
-			return suffix;
+			return "_World" + worldID.ToString();
 		}
 
 		public static string GetEconomyExperimentVariantDBSuffix(int economyVariant = 1, bool dbInit = false)
@@ -30,8 +29,7 @@ public class Names
 			// Unless dbInit is true the suffix is always "_v1", whatever variant is passed.
 			if (!dbInit)
 			{
-				string suffix = "_v1";
-				return suffix;
+				return "_v1";
 			}
 			else
 			{

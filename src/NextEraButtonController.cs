@@ -19,7 +19,7 @@ public class NextEraButtonController : MonoBehaviour
 		uI3DButtonVisuals.Init(ShouldBeButtonActive, RefreshStuffWhenButtonStateChanged, false);
 		// The price label is set once at Init, but the active check rereads the cost on every
 		// call.
-		Cash cost = (Cash)DBs.CommonWorldSettings.WorldSettings[CachedPlayerData.WorldID].NextWorldUnlockCost;
+		Cash cost = DBs.CommonWorldSettings.WorldSettings[CachedPlayerData.WorldID].NextWorldUnlockCost;
 		priceText.text = $"{cost.ValueAsString().value} {cost.ValueAsString().suffix}";
 		LayoutRebuilder.ForceRebuildLayoutImmediate(priceText.transform.parent.GetComponent<RectTransform>());
 	}
@@ -28,7 +28,7 @@ public class NextEraButtonController : MonoBehaviour
 	{
 		if (CachedPlayerData.WorldID != DBs.CommonSettings.LastWorldID)
 		{
-			Cash cost = (Cash)DBs.CommonWorldSettings.WorldSettings[CachedPlayerData.WorldID].NextWorldUnlockCost;
+			Cash cost = DBs.CommonWorldSettings.WorldSettings[CachedPlayerData.WorldID].NextWorldUnlockCost;
 			Cash cash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
 			return CashExtensions.HasAmmount(cash, cost);
 		}

@@ -70,13 +70,11 @@ public class PopupManager : MonoBehaviour
 	{
 		if (!isAnyPopUpActive)
 		{
-			int worldID = CachedPlayerData.WorldID;
 			UIComebackPopupVisualController popup = comebackPopup.GetComponent<UIComebackPopupVisualController>();
 			popup.gameObject.SetActive(true);
 			// The flag is set before OnPopupOpened fires, so listeners already see a pop-up as
 			// open.
 			IsAnyPopUpActive = true;
-			UITheme currTheme = DBs.UIThemeDB.Themes.Find(x => x.WorldID == worldID);
 			popup.Init(income, time);
 			OnPopupOpened.Invoke();
 		}
@@ -158,7 +156,6 @@ public class PopupManager : MonoBehaviour
 			UIStoryNoteInfoPopupVisualController popup = storyNoteInfoPopup.GetComponent<UIStoryNoteInfoPopupVisualController>();
 			popup.gameObject.SetActive(true);
 			IsAnyPopUpActive = true;
-			UITheme theme = DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID);
 			popup.Init(buildingID);
 			OnPopupOpened.Invoke();
 		}

@@ -50,8 +50,8 @@ public class UIEngineersScreenManager : MonoBehaviour
 
     private void Refresh()
     {
-        Cash engineers = (Cash)IdleCoreManager.Instance.UIReader.GetCurrentEngineersCount();
-        Cash engineersAfterReset = (Cash)IdleCoreManager.Instance.UIReader.GetEngineersCountAfterReset();
+        Cash engineers = IdleCoreManager.Instance.UIReader.GetCurrentEngineersCount();
+        Cash engineersAfterReset = IdleCoreManager.Instance.UIReader.GetEngineersCountAfterReset();
 
         engineersText.text = $"{engineers.ValueAsString().value} {engineers.ValueAsString().suffix}";
         engineersAfterResetText.text = $"{engineersAfterReset.ValueAsString().value} {engineersAfterReset.ValueAsString().suffix}";

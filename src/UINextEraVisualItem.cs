@@ -63,7 +63,6 @@ public class UINextEraVisualItem : UIRefreshableItem
     /// </summary>
     public void OnAdvanceToNextEraButton()
     {
-        var nextWorld = DBs.UIThemeDB.Themes.FirstOrDefault(x => x.WorldID == CachedPlayerData.WorldID + 1);
         if (CachedPlayerData.WorldID + 1 < 4)
         {
             // The world switch runs only once the white fade covers the screen, so the swap is
@@ -85,7 +84,6 @@ public class UINextEraVisualItem : UIRefreshableItem
     /// </summary>
     public void OnJumpNowToNextEraButton()
     {
-        var nextWorld = DBs.UIThemeDB.Themes.FirstOrDefault(x => x.WorldID == CachedPlayerData.WorldID + 1);
         if (CachedPlayerData.WorldID +1 < 4)
         {
             if (freeJumpNow)

@@ -21,7 +21,7 @@ public class UIResetOfferPopupManager : MonoBehaviour
     /// </summary>
     public void Show(Cash engineersGained)
     {
-        bonusToAddAfterVideoWatched = (Cash)System.Math.Floor(engineersGained.Value * DBs.CommonSettings.ResetOfferEngineersBonusMultiplier);
+        bonusToAddAfterVideoWatched = System.Math.Floor(engineersGained.Value * DBs.CommonSettings.ResetOfferEngineersBonusMultiplier);
         visualManager.Show(bonusToAddAfterVideoWatched);
     }
 
@@ -59,7 +59,7 @@ public class UIResetOfferPopupManager : MonoBehaviour
     {
         IdleCoreManager.Instance.UIWriter.AddEngineers(bonusToAddAfterVideoWatched.Value);
         // The bonus is zeroed after it is applied, so a repeated callback adds nothing.
-        bonusToAddAfterVideoWatched = (Cash)0;
+        bonusToAddAfterVideoWatched = 0;
 
         Hide();
     }

@@ -41,7 +41,7 @@ public class UIUpgradeButtonController : MonoBehaviour
         Upgrade upgradeToBuy = upgrade;
         if (isForFree)
         {
-            upgradeToBuy = new Upgrade(upgrade.TargetID, upgrade.Level, (Cash)0, upgrade.Type);
+            upgradeToBuy = new Upgrade(upgrade.TargetID, upgrade.Level, 0, upgrade.Type);
             isForFree = false;
         }
 

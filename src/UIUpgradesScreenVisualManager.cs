@@ -179,7 +179,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     private void CheckActionAvailability()
     {
         var currentCash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
-        Cash cost = (Cash)0;
+        Cash cost = 0;
         actionAvailable = false;
         foreach(var upgrade in currentUpgrades)
         {

@@ -91,7 +91,7 @@ namespace IdleCore
                 }
                 else
                 {
-                    DeviceData.BuildingProgressTracker = string.Format("{0},{1}", (int)buildingID, count);
+                    DeviceData.BuildingProgressTracker = string.Format("{0},{1}", buildingID, count);
                 }
 
                 coreEvents.OnTotalIncomesChanged();
@@ -146,7 +146,7 @@ namespace IdleCore
         /// </summary>
         public void TryGoToNextWorld(double costReduction)
         {
-            Cash fullUnlockCost = (Cash)DBs.CommonWorldSettings.WorldSettings[currentCycleProgressReader.GetCurrentWorldID()].NextWorldUnlockCost;
+            Cash fullUnlockCost = DBs.CommonWorldSettings.WorldSettings[currentCycleProgressReader.GetCurrentWorldID()].NextWorldUnlockCost;
             Cash cost = fullUnlockCost * costReduction;
 
             if (currentCycleProgressReader.GetCurrentCash().HasAmmount(cost))

@@ -32,9 +32,8 @@ namespace IdleCore
 
             foreach (UpgradeInfo upgradeInfo in upgradesInfo)
             {
-                int level = 0;
                 double nextLevelCost = 0;
-                level = currentCycleProgressReader.GetUpgradeLevel(upgradeInfo.TargetID, upgradeInfo.UpgradeType);
+                int level = currentCycleProgressReader.GetUpgradeLevel(upgradeInfo.TargetID, upgradeInfo.UpgradeType);
 
                 // Past the end of its cost table, the price is extrapolated. The formula is the
                 // last cost of the last upgrade × (targetID + type×10×(world+1) + 1) × 15^level.
@@ -51,12 +50,10 @@ namespace IdleCore
                     nextLevelCost = bigCost * (upgradeInfo.TargetID + (int)upgradeInfo.UpgradeType * 10 * (worldID + 1) + 1) * Math.Pow(15, level);
                 }
 
-                upgrades.Add(new Upgrade(upgradeInfo.TargetID, level, (Cash)nextLevelCost, upgradeInfo.UpgradeType));
+                upgrades.Add(new Upgrade(upgradeInfo.TargetID, level, nextLevelCost, upgradeInfo.UpgradeType));
             }
 
-            upgrades = upgrades.OrderBy(x => x.NextLevelCost.Value).ToList();
-
-            return upgrades;
+            return upgrades.OrderBy(x => x.NextLevelCost.Value).ToList();
         }
     }
 }

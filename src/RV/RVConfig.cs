@@ -114,13 +114,11 @@ namespace RV
         
         private static JSONNode ParseToJson(string key)
         {
-            var pairNode = new JSONClass()
+            return new JSONClass()
             {
                 [CONFIG_PAIR_KEY_KEY] = key,
                 [CONFIG_PAIR_VALUE_KEY] = cachedConfig[key],
             };
-
-            return pairNode;
         }
         
         /// <summary>

@@ -20,7 +20,7 @@ namespace Tutorial
         private IEnumerator WaitForDelay()
         {
             // The cost threshold comes from the first world's settings entry.
-            Cash cost = (Cash)DBs.CommonWorldSettings.WorldSettings[0].NextWorldUnlockCostWithAd;
+            Cash cost = DBs.CommonWorldSettings.WorldSettings[0].NextWorldUnlockCostWithAd;
 
             // Waits every frame until the player can pay, the buildings tab is open, no popup is
             // open and no scroll is being dragged.
