@@ -78,16 +78,16 @@ namespace IdleCore
             => upgradesReader.GetNextNotUnlockedUpgrades();
 
         public bool IsFortuneWheelBonusAvtive()
-            => currentCycleProgressReader.IsTemporaryBonusActive(0);
+            => currentCycleProgressReader.IsTemporaryBonusActive((int)TemporaryBoostType.FortuneWheelBoost);
 
         public int GetFortuneWheelMultiplier()
-            => currentCycleProgressReader.GetTemporaryBonusMultiplier(0);
+            => currentCycleProgressReader.GetTemporaryBonusMultiplier((int)TemporaryBoostType.FortuneWheelBoost);
 
         public double GetFortuneWheelBonusTimeleft()
-            => currentCycleProgressReader.GetTemporaryBonusTimeLeft(0);
+            => currentCycleProgressReader.GetTemporaryBonusTimeLeft((int)TemporaryBoostType.FortuneWheelBoost);
 
         public double GetSpeedUpBonusTimeLeft()
-            => currentCycleProgressReader.GetTemporaryBonusTimeLeft(1);
+            => currentCycleProgressReader.GetTemporaryBonusTimeLeft((int)TemporaryBoostType.SpeedUpBoost);
 
         public int GetPocketBoosterLevel()
             => currentCycleProgressReader.GetPocketBoosterLevel();

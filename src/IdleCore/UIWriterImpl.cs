@@ -261,8 +261,7 @@ namespace IdleCore
 
         public void SetFortuneWheelMultiplier(int multiplier)
         {
-            // The fortune wheel multiplier is kept in temporary bonus slot 0.
-            currentCycleProgressWriter.SetTemporaryBonusMultiplier(0, multiplier);
+            currentCycleProgressWriter.SetTemporaryBonusMultiplier((int)TemporaryBoostType.FortuneWheelBoost, multiplier);
         }
 
         /// <summary>
