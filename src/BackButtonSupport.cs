@@ -85,9 +85,9 @@ public class BackButtonSupport : MonoBehaviour
                 
                 // Both quit hooks run before Application.Quit, and each is skipped when its
                 // instance is null.
-                if (Singleton<LocalNotificationAdapter>.Instance !=null)
+                if (LocalNotificationAdapter.Instance !=null)
                 {
-                    Singleton<LocalNotificationAdapter>.Instance.BeforeQuit();
+                    LocalNotificationAdapter.Instance.BeforeQuit();
                 }
                 if (CA.CA.Instance !=null)
                 {

@@ -162,7 +162,7 @@ public class BuildingVisualItem : UIRefreshableItem
 
         // Planes are shared per index modulo 10, so the last card to run this owns that camera's
         // target.
-        plane = Singleton<ScreenElementsController>.Instance.GetPlane(buildingID % 10);
+        plane = ScreenElementsController.Instance.GetPlane(buildingID % 10);
 
         Vector2 textureSize = CommonMethods.GetRenderTextureSize(modelTextureRect);
 
@@ -170,8 +170,8 @@ public class BuildingVisualItem : UIRefreshableItem
         modelRenderTexture.name = $"{nameText.text}_RenderTexture_{textureSize}x{textureSize}";
         plane.Camera.targetTexture = modelRenderTexture;
         // Clears to zero alpha so the card background shows around the model.
-        plane.Camera.backgroundColor = (new Color(plane.Camera.backgroundColor.r, plane.Camera.backgroundColor.g,
-            plane.Camera.backgroundColor.b, 0));
+        plane.Camera.backgroundColor = new Color(plane.Camera.backgroundColor.r, plane.Camera.backgroundColor.g,
+            plane.Camera.backgroundColor.b, 0);
         modelTexture.texture = modelRenderTexture;
     }
     

@@ -80,9 +80,9 @@ public class IncomeBarController : UIRefreshableItem
 		int buildingLevel = building.BuildingLevel;
 		if (buildingLevel > 0)
 		{
-			if (Singleton<IdleCoreManager>.Instance.UIReader.GetBuildingIncomeTime(buildingID, buildingLevel) > DBs.CommonSettings.IncomeTimeCap)
+			if (IdleCoreManager.Instance.UIReader.GetBuildingIncomeTime(buildingID, buildingLevel) > DBs.CommonSettings.IncomeTimeCap)
 			{
-				incomeBarImageFill.fillAmount = Mathf.Clamp01((float)Singleton<IdleCoreManager>.Instance.UIReader.GetBuildingIncomeNormalizedProgress(buildingID, buildingLevel));
+				incomeBarImageFill.fillAmount = Mathf.Clamp01((float)IdleCoreManager.Instance.UIReader.GetBuildingIncomeNormalizedProgress(buildingID, buildingLevel));
 			}
 			else
 			{

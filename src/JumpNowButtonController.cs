@@ -29,7 +29,7 @@ public class JumpNowButtonController : MonoBehaviour
 
 	private bool ShouldBeButtonActive()
 	{
-		Cash cash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
+		Cash cash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
 		// In free mode the button is active whatever the player's cash.
 		return CashExtensions.HasAmmount(cash, cost) || isForFree;
 	}

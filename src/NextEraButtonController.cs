@@ -29,7 +29,7 @@ public class NextEraButtonController : MonoBehaviour
 		if (CachedPlayerData.WorldID != DBs.CommonSettings.LastWorldID)
 		{
 			Cash cost = DBs.CommonWorldSettings.WorldSettings[CachedPlayerData.WorldID].NextWorldUnlockCost;
-			Cash cash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
+			Cash cash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
 			return CashExtensions.HasAmmount(cash, cost);
 		}
 		return false;

@@ -61,7 +61,7 @@ public class SettingsPopUpItem : MonoBehaviour
 	/// </summary>
 	void RefreshStats()
     {
-        var valueAsString = Singleton<IdleCoreManager>.Instance.UIReader.GetTotalIncomes(true).ValueAsString();
+        var valueAsString = IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString();
         coinsIncomeText.text = string.Format("YOU ARE GENERATING: {0} {1} {2}/s", valueAsString.value, valueAsString.suffix, DBs.CommonSettings.StatsCoinTemplate);
         coinsImage.sprite = DBs.UIVisuals.UIVisualInfos[CachedPlayerData.WorldID].SettingsCashImage;
     }
@@ -89,10 +89,10 @@ public class SettingsPopUpItem : MonoBehaviour
     /// </summary>
     void Update()
     {
-        var summaryGenerationSession = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentSessionIncome();
+        var summaryGenerationSession = IdleCoreManager.Instance.UIReader.GetCurrentSessionIncome();
         coinsGenerated.text = string.Format("YOU HAVE GENERATED: {0} {1} {2}",
-            (summaryGenerationSession).ValueAsString().value,
-            (summaryGenerationSession).ValueAsString().suffix,
+            summaryGenerationSession.ValueAsString().value,
+            summaryGenerationSession.ValueAsString().suffix,
             DBs.CommonSettings.StatsCoinTemplate);
     }
 

@@ -49,7 +49,7 @@ public class SettingsSoundsButtonController : MonoBehaviour
     {
         RefreshVisual(info);
         // A repeat Init while SFX is off redraws the muted layout from the recorded positions.
-        if (DeviceData.SFX == false)
+        if (!DeviceData.SFX)
         {
             MuteSFX(info);
         }

@@ -88,7 +88,7 @@ public class ShopPremiumVisualItemNew : UIRefreshableItem, IShopItem
         if (shopItemType == ShopItemType.ExtraEnginners)
         {
             var engineersLeft = new Cash(
-                Singleton<IdleCoreManager>.Instance.UIReader.GetEngineersCountAfterReset());
+                IdleCoreManager.Instance.UIReader.GetEngineersCountAfterReset());
             var s = string.Format("{0} {1}", engineersLeft.ValueAsString().value, engineersLeft.ValueAsString().suffix);
             // Passes the formatted count into the ENG_AMOUNT parameter; the final true argument is
             // passed each frame.

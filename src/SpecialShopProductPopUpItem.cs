@@ -77,7 +77,7 @@ public class SpecialShopProductPopUpItem : MonoBehaviour
         }
         else if (specialProduct == SpecialShopProduct.GemsStack)
         {
-            Singleton<IdleCoreManager>.Instance.UIWriter.ClaimGemsStackProduct();
+            IdleCoreManager.Instance.UIWriter.ClaimGemsStackProduct();
         }
 
         DisableObject();

@@ -115,9 +115,9 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
 
             screenElems[i].transform.GetChild(0).gameObject.SetActive(isVisible);
 
-            if (hasBuilding && Singleton<ScreenElementsController>.Instance != null)
+            if (hasBuilding && ScreenElementsController.Instance != null)
             {
-                Singleton<ScreenElementsController>.Instance.SetActivePlane(i, isVisible);
+                ScreenElementsController.Instance.SetActivePlane(i, isVisible);
             }
         }
     }
@@ -226,8 +226,8 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     private void TryDisplayActionReminder()
     {
         // An action is available while cash covers the upgrade of any building card.
-        var currentCash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
-        actionAvailable = buildings.Exists(x => currentCash.HasAmmount(Singleton<IdleCoreManager>.Instance.UIReader
+        var currentCash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
+        actionAvailable = buildings.Exists(x => currentCash.HasAmmount(IdleCoreManager.Instance.UIReader
             .GetBuildingUpgradeCost(x.BuildingID, StoredDataHelper.Buildings.GetCurrentMultiBuyMultiplier())));
         if (actionAvailable)
         {
@@ -314,18 +314,18 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     protected override void OnEnable()
     {
         base.OnEnable();
-        if (Singleton<ScreenElementsController>.Instance != null)
+        if (ScreenElementsController.Instance != null)
         {
-            Singleton<ScreenElementsController>.Instance.SetPlanesActive(true);
+            ScreenElementsController.Instance.SetPlanesActive(true);
         }
     }
 
     protected override void OnDisable()
     {
         base.OnDisable();
-        if (Singleton<ScreenElementsController>.Instance != null)
+        if (ScreenElementsController.Instance != null)
         {
-            Singleton<ScreenElementsController>.Instance.SetPlanesActive(false);
+            ScreenElementsController.Instance.SetPlanesActive(false);
         }
     }
 }

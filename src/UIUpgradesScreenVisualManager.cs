@@ -178,7 +178,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     /// </summary>
     private void CheckActionAvailability()
     {
-        var currentCash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
+        var currentCash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
         Cash cost = 0;
         actionAvailable = false;
         foreach(var upgrade in currentUpgrades)
@@ -199,7 +199,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     private void SpawnUpgrades(int count)
     {
         List<UpgradeVisualInfo> upgradesVisualInfo = DBs.UpgradesVisualInfoDB(CachedPlayerData.WorldID).Infos;
-        List<Upgrade> upgrades = Singleton<IdleCoreManager>.Instance.UIReader.GetNextNotUnlockedUpgrades();
+        List<Upgrade> upgrades = IdleCoreManager.Instance.UIReader.GetNextNotUnlockedUpgrades();
 
         for (int i = 0; i < currentUpgrades.Count; i++)
         {
@@ -276,9 +276,9 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
         base.OnEnable();
 
         // The controller is told only when its singleton already exists.
-        if(Singleton<ScreenElementsController>.Instance != null)
+        if(ScreenElementsController.Instance != null)
         {
-            Singleton<ScreenElementsController>.Instance.SetUpgradesActive(true);
+            ScreenElementsController.Instance.SetUpgradesActive(true);
         }
     }
 
@@ -286,9 +286,9 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     {
         base.OnDisable();
 
-        if(Singleton<ScreenElementsController>.Instance != null)
+        if(ScreenElementsController.Instance != null)
         {
-            Singleton<ScreenElementsController>.Instance.SetUpgradesActive(false);
+            ScreenElementsController.Instance.SetUpgradesActive(false);
         }
     }
 }

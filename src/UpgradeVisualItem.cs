@@ -77,12 +77,12 @@ public class UpgradeVisualItem : UIRefreshableItem
                 // The target name uses TargetID % 10, while the preview uses TargetID % 5.
                 // TargetID 7 gives building info 7 and preview slot 2.
                 localizeTarget.SetTerm(TermManager.GetTitleTermFor(DBs.BuildingsVisualInfoDB(worldID).Infos[upgradeInfo.TargetID % 10].Name));
-				screen = Singleton<ScreenElementsController>.Instance.GetUpgrade(upgradeInfo.TargetID % 5);
+				screen = ScreenElementsController.Instance.GetUpgrade(upgradeInfo.TargetID % 5);
                 break;
             case UpgradeType.CashIncomeUpgrade:
                 localizeTarget.SetTerm(TermManager.AllVehicles);
  				// Cash income upgrades use preview slot 5, after building slots 0 to 4.
- 				screen = Singleton<ScreenElementsController>.Instance.GetUpgrade(5);
+ 				screen = ScreenElementsController.Instance.GetUpgrade(5);
                 break;
         }
         TryCreateModelTexture(screen);
@@ -114,7 +114,7 @@ public class UpgradeVisualItem : UIRefreshableItem
 
     private bool CanAfford()
     {
-        var cash = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
+        var cash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
         return cash.HasAmmount(upgradeInfo.NextLevelCost);
     }
 

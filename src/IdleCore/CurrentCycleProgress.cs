@@ -312,7 +312,7 @@ namespace IdleCore
         public void SetTemporaryBonusActive(int bonusID, bool state)
         {
             playerProgressData.CommonVariables.TemporaryBoostsData[bonusID].IsActive = state;
-            if(state == false)
+            if(!state)
             {
                 playerProgressData.CommonVariables.TemporaryBoostsData[bonusID].TimeLeft = 0d;
             }

@@ -81,7 +81,7 @@ namespace IdleCore
         {
             int count = 0;
             int buildingLevel = CachedPlayerData.GetBuildingLevel(buildingID);
-            Cash cashCount = Singleton<IdleCoreManager>.Instance.UIReader.GetCurrentCash();
+            Cash cashCount = IdleCoreManager.Instance.UIReader.GetCurrentCash();
 
             while(cashCount.Value > 0)
             {

@@ -156,7 +156,7 @@ namespace IdleCore
 
                 int worldID = currentCycleProgressReader.GetCurrentWorldID();
                 int buildingsBuiltCount = currentCycleProgressReader.GetCurrentBuildingsCount();
-                string incomeExp = $"{Singleton<IdleCoreManager>.Instance.UIReader.GetTotalIncomes(true).ValueAsString().value}E+{Singleton<IdleCoreManager>.Instance.UIReader.GetTotalIncomes(true).ValueAsString().exponent}";
+                string incomeExp = $"{IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString().value}E+{IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString().exponent}";
                 int engineersCount = (int)currentCycleProgressReader.GetCurrentEngineersCount();
                 string buildingsStatusInfo = currentCycleProgressReader.GetCurrentBuildingsLevelInformation();
 
@@ -186,13 +186,13 @@ namespace IdleCore
         /// </summary>
         private void TryUnlockNextWorldAchievment()
         {
-            if (Singleton<CrimsonPlugins.RankingCloudAdapter>.Instance.p_rankingInstance.p_IsAuthenticated)
+            if (CrimsonPlugins.RankingCloudAdapter.Instance.p_rankingInstance.p_IsAuthenticated)
             {
-                System.Nullable<CrimsonPlugins.RCAchievement> achievement = CachedPlayerData.GetWorldType();
+                CrimsonPlugins.RCAchievement? achievement = CachedPlayerData.GetWorldType();
 
                 if (achievement != null)
                 {
-                    Singleton<CrimsonPlugins.RankingCloudAdapter>.Instance.p_rankingInstance.AchievementUnlock(achievement.Value);
+                    CrimsonPlugins.RankingCloudAdapter.Instance.p_rankingInstance.AchievementUnlock(achievement.Value);
                 }
             }
         }
@@ -206,7 +206,7 @@ namespace IdleCore
             double engineersCount = currentCycleProgressReader.GetCurrentEngineersCount();
             int worldID = currentCycleProgressReader.GetCurrentWorldID();
             int buildingsBuiltCount = currentCycleProgressReader.GetCurrentBuildingsCount();
-            string incomeExp = $"{Singleton<IdleCoreManager>.Instance.UIReader.GetTotalIncomes(true).ValueAsString().value}E+{Singleton<IdleCoreManager>.Instance.UIReader.GetTotalIncomes(true).ValueAsString().exponent}";
+            string incomeExp = $"{IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString().value}E+{IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString().exponent}";
             string buildingsStatusInfo = currentCycleProgressReader.GetCurrentBuildingsLevelInformation();
             int resetNumber = currentCycleProgressReader.GetResetNumber();
 

@@ -44,14 +44,14 @@ namespace Tutorial
             data.DisableScrollsInput();
             data.SetBookmarkLockedState(IdleSpaceUI.BookmarkType.Shop, false);
             // Tapping the shop tab moves on to the daily gift highlight.
-            TutorialOverlay.Instance.ActivateTutorialForButton(data.ShopButton.gameObject, new System.Action(DisplayClaimDailyGiftTutorial), TutorialStory.OpenShopTab, null);
+            TutorialOverlay.Instance.ActivateTutorialForButton(data.ShopButton.gameObject, DisplayClaimDailyGiftTutorial, TutorialStory.OpenShopTab, null);
             
         }
 
         private void DisplayClaimDailyGiftTutorial()
         {
             SelbeDor.Milestones.TutorialStoreShopTabOpened.LogEvent();
-            TutorialOverlay.Instance.ActivateTutorialForButton(data.DailyGiftButton, new System.Action(OnClaimDailyGiftClick), TutorialStory.ClaimDailyGift, data.ShopBG);
+            TutorialOverlay.Instance.ActivateTutorialForButton(data.DailyGiftButton, OnClaimDailyGiftClick, TutorialStory.ClaimDailyGift, data.ShopBG);
         }
         
         private void OnClaimDailyGiftClick()

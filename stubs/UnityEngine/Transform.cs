@@ -8,7 +8,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         [SerializeField] private Vector3 m_LocalPosition;
-        [SerializeField] private Vector3 m_LocalScale = new Vector3(1f, 1f, 1f);
+        [SerializeField] private Vector3 m_LocalScale = Vector3.one;
         [SerializeField] private Vector3 m_LocalEulerAngles;
 
         public Transform parent
