@@ -163,7 +163,7 @@ public class ShopTests
 }
 
 /// <summary>
-/// Shared steps of this share's tests.
+/// Shared steps of the tests.
 /// </summary>
 internal static class Run
 {
