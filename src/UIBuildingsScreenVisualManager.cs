@@ -216,7 +216,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
         foreach (var screenElem in screenElems)
         {
             screenElem.transform.SetParent(null);
-            Destroy(screenElem.gameObject);
+            Destroy(screenElem);
         }
 
         screenElems.Clear();

@@ -37,9 +37,9 @@ public class UIResetPopupButtonsVisualController : UIRefreshableItem
     /// <summary>
     /// Yes and no are always shown or hidden together.
     /// </summary>
-    public void SetButtonsActive(bool isOfferAvailable)
+    public void SetButtonsActive(bool active)
     {
-        yesButton.gameObject.SetActive(isOfferAvailable);
-        noButton.gameObject.SetActive(isOfferAvailable);
+        yesButton.SetActive(active);
+        noButton.SetActive(active);
     }
 }

@@ -47,12 +47,12 @@ public class UISpeedUpVisualManager : UIRefreshableItem
     {
         // Shown only if at least one listed object is active in the hierarchy; an empty list keeps
         // it hidden.
-        bool shouldShow = isVisible && requiredObjectsToBeVisible.FindAll(x => x.gameObject.activeInHierarchy).Count > 0;
+        bool shouldShow = isVisible && requiredObjectsToBeVisible.FindAll(x => x.activeInHierarchy).Count > 0;
         holder.SetActive(shouldShow);
         
         if (shouldShow)
         {
-            progressBarHolder.gameObject.SetActive(active);
+            progressBarHolder.SetActive(active);
             progressBarFill.enabled = active;
             // The shine marks an offer waiting to be claimed, so it is off while the boost runs.
             shiningEffect.SetVisible(!active);

@@ -115,14 +115,14 @@ namespace IdleSpaceUI
         private void SetButtonBackgroundActive(bool isNomalActive)
         {
             normalBG.gameObject.SetActive(isNomalActive);
-            pressedBG.gameObject.SetActive(!isNomalActive);
+            pressedBG.SetActive(!isNomalActive);
             visualItem.RefreshIconBg(isNomalActive,isLocked);
         }
 
         private void LockedButtonAction()
         {
             normalBG.gameObject.SetActive(true);
-            pressedBG.gameObject.SetActive(false);
+            pressedBG.SetActive(false);
             visualItem.RefreshIconBg(true,true);
 
             if (isAlreadyPressed && onButtonObject != null)

@@ -15,7 +15,7 @@ namespace Tutorial
 
         protected override void SkipPart()
         {
-            data.MultiBuyButton.gameObject.SetActive(true);
+            data.MultiBuyButton.SetActive(true);
         }
 
         private IEnumerator WaitForDelay()
@@ -55,7 +55,7 @@ namespace Tutorial
         {
             data.EnableScrollsInput();
             TutorialOverlay.Instance.CloseIndicatorIfVisible();
-            data.MultiBuyButton.gameObject.SetActive(true);
+            data.MultiBuyButton.SetActive(true);
             SelbeDor.Milestones.TutorialUpgradePlaneEnded.LogEvent();
             OnComplete();
         }
