@@ -81,15 +81,15 @@ namespace IdleCore
         {
             int count = 0;
             int buildingLevel = CachedPlayerData.GetBuildingLevel(buildingID);
-            Cash cashCount = IdleCoreManager.Instance.UIReader.GetCurrentCash();
+            Cash remainingCash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
 
-            while(cashCount.Value > 0)
+            while(remainingCash.Value > 0)
             {
                 var buildingUpgradeCost = GetBuildingUpgradeCost(buildingID, buildingLevel);
-                if(cashCount.Value - buildingUpgradeCost.Value > 0)
+                if(remainingCash.Value - buildingUpgradeCost.Value > 0)
                 {
                     count++;
-                    cashCount.Value -= buildingUpgradeCost.Value;
+                    remainingCash.Value -= buildingUpgradeCost.Value;
                     buildingLevel++;
                 }
                 else

@@ -46,8 +46,8 @@ namespace IdleCore
                 else
                 {
                     // Last() throws when the list or its Costs are empty.
-                    double bigCost = upgradesInfo.Last().Costs.Last();
-                    nextLevelCost = bigCost * (upgradeInfo.TargetID + (int)upgradeInfo.UpgradeType * 10 * (worldID + 1) + 1) * Math.Pow(15, level);
+                    double lastCost = upgradesInfo.Last().Costs.Last();
+                    nextLevelCost = lastCost * (upgradeInfo.TargetID + (int)upgradeInfo.UpgradeType * 10 * (worldID + 1) + 1) * Math.Pow(15, level);
                 }
 
                 upgrades.Add(new Upgrade(upgradeInfo.TargetID, level, nextLevelCost, upgradeInfo.UpgradeType));
