@@ -48,7 +48,7 @@ public class BuildingUpgradeButtonController : MonoBehaviour
     {
         Cash currentCost = IdleCoreManager.Instance.UIReader.GetBuildingUpgradeCost(buildingID, StoredDataHelper.Buildings.GetCurrentMultiBuyMultiplier());
         Cash totalCash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
-        return totalCash.HasAmmount(currentCost);
+        return totalCash.HasAmount(currentCost);
     }
 
     public void RefreshCostVisual()

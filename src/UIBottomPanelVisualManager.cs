@@ -38,7 +38,7 @@ public class UIBottomPanelVisualManager : UIRefreshableItem
 
     private void CheckTimer()
     {
-        if (IdleCoreManager.Instance.UIReader.IsFortuneWheelBonusAvtive())
+        if (IdleCoreManager.Instance.UIReader.IsFortuneWheelBonusActive())
         {
             timerController.gameObject.SetActiveIfInactive();
         }

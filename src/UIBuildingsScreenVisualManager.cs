@@ -76,7 +76,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
 
     public override void RefreshTheme(UITheme theme)
     {
-        bg.color = theme.ScrenPanelBg;
+        bg.color = theme.ScreenPanelBg;
         bgPattern.sprite = theme.StandardBannerPattern;
     }
 
@@ -227,7 +227,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     {
         // An action is available while cash covers the upgrade of any building card.
         var currentCash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
-        actionAvailable = buildings.Exists(x => currentCash.HasAmmount(IdleCoreManager.Instance.UIReader
+        actionAvailable = buildings.Exists(x => currentCash.HasAmount(IdleCoreManager.Instance.UIReader
             .GetBuildingUpgradeCost(x.BuildingID, StoredDataHelper.Buildings.GetCurrentMultiBuyMultiplier())));
         if (actionAvailable)
         {

@@ -67,7 +67,7 @@ public class UIFortuneWheelScreenManager : MonoBehaviour
         FortuneWheelMultiplierMultiplier segment = segments[Random.Range(0, segments.Count)];
 
         double maxTimeLeft = DBs.CommonSettings.FortuneWheelMaxHours * SecondsInHour;
-        double timeLeft = IdleCoreManager.Instance.UIReader.GetFortuneWheelBonusTimeleft() + DBs.CommonSettings.FortuneWheelBonusTimeHours * SecondsInHour;
+        double timeLeft = IdleCoreManager.Instance.UIReader.GetFortuneWheelBonusTimeLeft() + DBs.CommonSettings.FortuneWheelBonusTimeHours * SecondsInHour;
 
         IdleCoreManager.Instance.UIWriter.SetFortuneWheelMultiplier(segment.Multiplier);
         IdleCoreManager.Instance.UIWriter.SetFortuneWheelBonusTimeLeft(System.Math.Min(timeLeft, maxTimeLeft));
@@ -83,7 +83,7 @@ public class UIFortuneWheelScreenManager : MonoBehaviour
     /// </summary>
     private void RefreshBonus()
     {
-        bool isBonusActive = IdleCoreManager.Instance.UIReader.IsFortuneWheelBonusAvtive();
+        bool isBonusActive = IdleCoreManager.Instance.UIReader.IsFortuneWheelBonusActive();
         timerText.gameObject.SetActive(isBonusActive);
         multiplierText.gameObject.SetActive(isBonusActive);
 
@@ -91,7 +91,7 @@ public class UIFortuneWheelScreenManager : MonoBehaviour
         {
             multiplierText.text = $"x{IdleCoreManager.Instance.UIReader.GetFortuneWheelMultiplier()}";
 
-            System.TimeSpan t = System.TimeSpan.FromSeconds(IdleCoreManager.Instance.UIReader.GetFortuneWheelBonusTimeleft());
+            System.TimeSpan t = System.TimeSpan.FromSeconds(IdleCoreManager.Instance.UIReader.GetFortuneWheelBonusTimeLeft());
             timerTextParams.SetParameterValue("HOURS", ((int)t.TotalHours).ToString(), false);
             timerTextParams.SetParameterValue("MINUTES", t.Minutes.ToString(), false);
             timerTextParams.SetParameterValue("SECONDS", t.Seconds.ToString(), false);

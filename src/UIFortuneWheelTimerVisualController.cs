@@ -60,9 +60,9 @@ public class UIFortuneWheelTimerVisualController : UIRefreshableItem
     {
         if (IdleCoreManager.Instance != null)
         {
-            if (IdleCoreManager.Instance.UIReader.IsFortuneWheelBonusAvtive())
+            if (IdleCoreManager.Instance.UIReader.IsFortuneWheelBonusActive())
             {
-                double totalSeconds = IdleCoreManager.Instance.UIReader.GetFortuneWheelBonusTimeleft();
+                double totalSeconds = IdleCoreManager.Instance.UIReader.GetFortuneWheelBonusTimeLeft();
                 // Only hours and minutes are shown, so 3725 seconds reads as 1 hour 2 minutes;
                 // whole days are dropped, so 90000 seconds shows as 1 hour 0 minutes.
                 TimeSpan t = TimeSpan.FromSeconds(totalSeconds);

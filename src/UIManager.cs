@@ -71,7 +71,7 @@ public class UIManager : MonoBehaviour, RefreshableItemsManager
 
         tutorialData.SpeedUpManager = speedUpManager;
         tutorialData.SpeedUpButton = speedUpManager.GetObjectForTutorial();
-        tutorialData.SpeedUpButtonInPupup = speedUpManager.GetClaimForFreeButton();
+        tutorialData.SpeedUpButtonInPopup = speedUpManager.GetClaimForFreeButton();
         tutorialController.Init(tutorialData);
 
         CoreEventsUnityImpl.OnWorldChangedAction += OnWorldChanged;

@@ -60,7 +60,7 @@ public class UISettingsScreenVisualManager : UIRefreshableItem
     {
         SetRestoreButtonVisible(restoreVisible);
         SetUserID(userID);
-        DisableWidthdrawConsent();
+        DisableWithdrawConsent();
         achievementsButton.Init(null, null, false);
 
         foreach (var button in blueButtons)
@@ -104,7 +104,7 @@ public class UISettingsScreenVisualManager : UIRefreshableItem
     /// <summary>
     /// Outside demo mode, the withdraw consent button is always hidden.
     /// </summary>
-    private void DisableWidthdrawConsent()
+    private void DisableWithdrawConsent()
     {
         if (!demoMode)
         {

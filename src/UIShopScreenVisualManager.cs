@@ -101,7 +101,7 @@ public class UIShopScreenVisualManager : UIRefreshableItem
 
     public override void RefreshTheme(UITheme theme)
     {
-        bg.color = theme.ScrenPanelBg;
+        bg.color = theme.ScreenPanelBg;
         bgPattern.sprite = theme.StandardBannerPattern;
     }
 }

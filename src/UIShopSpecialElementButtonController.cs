@@ -87,9 +87,9 @@ public class UIShopSpecialElementButtonController : MonoBehaviour
         dailyGiftTimeParams.SetParameterValue("MINUTES", timeDelta.Minutes.ToString(), true);
 
         // Strictly greater: at exactly the end of the wait the gift is still locked.
-        var isAvailabe = CrimsonDate.UtcNow > cachedLastDailyGiftTime.AddSeconds(DBs.ShopPrices.DailyGiftSecondsBetween);
+        var isAvailable = CrimsonDate.UtcNow > cachedLastDailyGiftTime.AddSeconds(DBs.ShopPrices.DailyGiftSecondsBetween);
 
-        if (isAvailabe)
+        if (isAvailable)
         {
             dailyGiftDescLocalize.SetTerm(TermManager.DailyGiftAvailable);
         }
@@ -98,6 +98,6 @@ public class UIShopSpecialElementButtonController : MonoBehaviour
             dailyGiftDescLocalize.SetTerm(TermManager.DailyGiftNope);
         }
 
-        return isAvailabe;
+        return isAvailable;
     }
 }

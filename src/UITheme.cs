@@ -242,7 +242,7 @@ public class UITheme
         get { return screenPanelUpgradeButtonTextShadowColor; }
     }
 
-    public Color ScrenPanelBg
+    public Color ScreenPanelBg
     {
         get { return screnPanelBg; }
     }

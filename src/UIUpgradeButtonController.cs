@@ -51,7 +51,7 @@ public class UIUpgradeButtonController : MonoBehaviour
     private bool ShouldBeButtonActive()
     {
         Cash cash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
-        return cash.HasAmmount(GetCost());
+        return cash.HasAmount(GetCost());
     }
 
     private Cash GetCost()

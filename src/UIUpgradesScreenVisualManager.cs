@@ -82,14 +82,14 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
 
     public override void RefreshTheme(UITheme theme)
     {
-        bg.color = theme.ScrenPanelBg;
+        bg.color = theme.ScreenPanelBg;
         bgPattern.sprite = theme.StandardBannerPattern;
     }
 
     private void Awake()
     {
         CoreEventsUnityImpl.OnUpgradeBoughtAction += OnUpgradeBought;
-        actionAnimation.OnAnimationEnd += OnActioAnimationEnd;
+        actionAnimation.OnAnimationEnd += OnActionAnimationEnd;
         CoreEventsUnityImpl.OnWorldChangedAction += OnWorldChanged;
         CoreEventsUnityImpl.OnWorldResetAction += OnWorldResetAction;
     }
@@ -97,7 +97,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     private void OnDestroy()
     {
         CoreEventsUnityImpl.OnUpgradeBoughtAction -= OnUpgradeBought;
-        actionAnimation.OnAnimationEnd -= OnActioAnimationEnd;
+        actionAnimation.OnAnimationEnd -= OnActionAnimationEnd;
         CoreEventsUnityImpl.OnWorldChangedAction -= OnWorldChanged;
         CoreEventsUnityImpl.OnWorldResetAction -= OnWorldResetAction;
         PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
@@ -167,7 +167,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
         tutorialData.FirstResearchButton = currentUpgrades.Count > 0 ? currentUpgrades[0].GetBuyButton() : null;
     }
 
-    private void OnActioAnimationEnd()
+    private void OnActionAnimationEnd()
     {
         lastActionAnimationTime = DateTime.UtcNow;
     }
@@ -184,7 +184,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
         foreach(var upgrade in currentUpgrades)
         {
             cost = upgrade.UpgradeInfo.NextLevelCost;
-            actionAvailable = currentCash.HasAmmount(cost);
+            actionAvailable = currentCash.HasAmount(cost);
             if(actionAvailable)
             {
                 return;

@@ -115,7 +115,7 @@ public class UpgradeVisualItem : UIRefreshableItem
     private bool CanAfford()
     {
         var cash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
-        return cash.HasAmmount(upgradeInfo.NextLevelCost);
+        return cash.HasAmount(upgradeInfo.NextLevelCost);
     }
 
     private void TryCreateModelTexture(ScreenUpgrade plane)

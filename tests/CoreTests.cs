@@ -145,9 +145,9 @@ public class CoreTests
         Assert.Equal(0d, reader.GetCurrentCash().Value);
         Assert.Equal(7, reader.GetCurrentPremiumCash());
         Assert.Equal(12d, reader.GetCurrentEngineersCount());
-        Assert.True(reader.IsFortuneWheelBonusAvtive());
+        Assert.True(reader.IsFortuneWheelBonusActive());
         Assert.Equal(3, reader.GetFortuneWheelMultiplier());
-        Assert.Equal(90d, reader.GetFortuneWheelBonusTimeleft());
+        Assert.Equal(90d, reader.GetFortuneWheelBonusTimeLeft());
         Assert.Equal(lastIncomeTime, Data.LastIncomeTime);
     }
 

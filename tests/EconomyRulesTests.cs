@@ -119,8 +119,8 @@ public class EconomyRulesTests
         CoreTests.Clock(core).CalculationChooser(start.AddSeconds(300));
 
         Assert.Equal(income * Math.Floor(incomeSeconds / cycle), reader.GetCurrentCash());
-        Assert.Equal(wheelLeftAfter, reader.GetFortuneWheelBonusTimeleft());
-        Assert.Equal(wheelLeftAfter > 0, reader.IsFortuneWheelBonusAvtive());
+        Assert.Equal(wheelLeftAfter, reader.GetFortuneWheelBonusTimeLeft());
+        Assert.Equal(wheelLeftAfter > 0, reader.IsFortuneWheelBonusActive());
         Assert.Equal(0d, reader.GetSpeedUpBonusTimeLeft());
     }
 
@@ -141,11 +141,11 @@ public class EconomyRulesTests
         CoreTests.Clock(core).CalculationChooser(start.AddSeconds(0.5));
         Assert.Equal(income * 2, reader.GetCurrentCash());
         Assert.Equal(perSecond * 2, reader.GetTotalIncomes());
-        Assert.Equal(0.3, reader.GetFortuneWheelBonusTimeleft(), 6);
+        Assert.Equal(0.3, reader.GetFortuneWheelBonusTimeLeft(), 6);
 
         CoreTests.Clock(core).CalculationChooser(start.AddSeconds(1));
-        Assert.False(reader.IsFortuneWheelBonusAvtive());
-        Assert.Equal(0d, reader.GetFortuneWheelBonusTimeleft());
+        Assert.False(reader.IsFortuneWheelBonusActive());
+        Assert.Equal(0d, reader.GetFortuneWheelBonusTimeLeft());
         Assert.Equal(perSecond, reader.GetTotalIncomes());
     }
 }

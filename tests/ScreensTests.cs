@@ -105,20 +105,20 @@ public class ScreensTests
 
         AdAdapter.Instance.NextVideoWatched = false;
         Play.Tap("SpinButton");
-        Assert.False(Play.Reader.IsFortuneWheelBonusAvtive());
+        Assert.False(Play.Reader.IsFortuneWheelBonusActive());
 
         Play.Tap("SpinButton");
         int multiplier = Play.Reader.GetFortuneWheelMultiplier();
         Assert.Contains(multiplier, segments);
         Assert.Contains($"BonusMultiplier: x{multiplier}", Play.Show());
         Assert.Equal(10d * multiplier, Play.Reader.GetBuildingIncome(0).Value);
-        Assert.InRange(Play.Reader.GetFortuneWheelBonusTimeleft(), 4 * 3600 - 1, 4 * 3600);
+        Assert.InRange(Play.Reader.GetFortuneWheelBonusTimeLeft(), 4 * 3600 - 1, 4 * 3600);
 
         for (int i = 0; i < 3; i++)
         {
             Play.Tap("SpinButton");
         }
-        Assert.InRange(Play.Reader.GetFortuneWheelBonusTimeleft(), 12 * 3600 - 1, 12 * 3600);
+        Assert.InRange(Play.Reader.GetFortuneWheelBonusTimeLeft(), 12 * 3600 - 1, 12 * 3600);
     }
 
     /// <summary>

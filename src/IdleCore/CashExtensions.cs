@@ -2,7 +2,7 @@ namespace IdleCore
 {
     public static class CashExtensions
     {
-        public static bool HasAmmount(this Cash cash, Cash amount)
+        public static bool HasAmount(this Cash cash, Cash amount)
         {
             return cash.Value >= amount.Value;
         }

@@ -68,16 +68,16 @@ namespace IdleCore
         /// Ticks of 0.04 s or less are skipped without moving LastIncomeTime, so the elapsed time
         /// keeps adding up until a later tick passes the threshold.
         /// </summary>
-        private void InvokeCalculation(double secondsBetweenCalucaltions, DateTime currentTime)
+        private void InvokeCalculation(double secondsBetweenCalculations, DateTime currentTime)
         {
-            if(secondsBetweenCalucaltions > 0.04f)
+            if(secondsBetweenCalculations > 0.04f)
             {
                 var skipTime = DeviceData.SkipTime;
                 for (int i = 0; i < CoreConstants.TEMPORARY_BOOSTS_COUNT; i++)
                 {
                     if (cashIncomeManagement.IsTemporaryBonusActive(i))
                     {
-                        if (cashIncomeManagement.GetTemporaryBonusTimeLeft(i) - secondsBetweenCalucaltions <= 0)
+                        if (cashIncomeManagement.GetTemporaryBonusTimeLeft(i) - secondsBetweenCalculations <= 0)
                         {
                             cashIncomeManagement.SetTemporaryBonusActive(i, false);
                             cashIncomeManagement.SetTemporaryBonusTimeLeft(i, 0);
@@ -85,7 +85,7 @@ namespace IdleCore
                         }
                         else
                         {
-                            cashIncomeManagement.SetTemporaryBonusTimeLeft(i, cashIncomeManagement.GetTemporaryBonusTimeLeft(i) - secondsBetweenCalucaltions);
+                            cashIncomeManagement.SetTemporaryBonusTimeLeft(i, cashIncomeManagement.GetTemporaryBonusTimeLeft(i) - secondsBetweenCalculations);
                         }
                     }
 
@@ -105,7 +105,7 @@ namespace IdleCore
                     if(buildingLevel > 0)
                     {
                         var currentIncomeProgress = cashIncomeManagement.GetBuildingIncomeProgress(data.BuildingID);
-                        currentIncomeProgress += secondsBetweenCalucaltions;
+                        currentIncomeProgress += secondsBetweenCalculations;
 
                         if (wasTimeSkipperBought)
                         {

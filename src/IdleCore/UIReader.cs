@@ -17,9 +17,9 @@ namespace IdleCore
         double GetEngineersCountAfterReset();
         int GetCurrentPremiumCash();
         List<Upgrade> GetNextNotUnlockedUpgrades();
-        bool IsFortuneWheelBonusAvtive();
+        bool IsFortuneWheelBonusActive();
         int GetFortuneWheelMultiplier();
-        double GetFortuneWheelBonusTimeleft();
+        double GetFortuneWheelBonusTimeLeft();
         double GetSpeedUpBonusTimeLeft();
         int GetPocketBoosterLevel();
         int GetWorldFirstBuildingAvailableUpgradesCount();

@@ -77,13 +77,13 @@ namespace IdleCore
         public List<Upgrade> GetNextNotUnlockedUpgrades()
             => upgradesReader.GetNextNotUnlockedUpgrades();
 
-        public bool IsFortuneWheelBonusAvtive()
+        public bool IsFortuneWheelBonusActive()
             => currentCycleProgressReader.IsTemporaryBonusActive((int)TemporaryBoostType.FortuneWheelBoost);
 
         public int GetFortuneWheelMultiplier()
             => currentCycleProgressReader.GetTemporaryBonusMultiplier((int)TemporaryBoostType.FortuneWheelBoost);
 
-        public double GetFortuneWheelBonusTimeleft()
+        public double GetFortuneWheelBonusTimeLeft()
             => currentCycleProgressReader.GetTemporaryBonusTimeLeft((int)TemporaryBoostType.FortuneWheelBoost);
 
         public double GetSpeedUpBonusTimeLeft()

@@ -29,7 +29,7 @@ namespace IdleCore
         {
             Cash cost = buildingsEconomyReader.GetBuildingUpgradeCost(buildingID, count);
 
-            if (currentCycleProgressReader.GetCurrentCash().HasAmmount(cost))
+            if (currentCycleProgressReader.GetCurrentCash().HasAmount(cost))
             {
                 int currentLevel = currentCycleProgressReader.GetBuildingLevel(buildingID);
 
@@ -110,7 +110,7 @@ namespace IdleCore
         {
             int worldID = CachedPlayerData.WorldID;
 
-            if (currentCycleProgressReader.GetCurrentCash().HasAmmount(upgrade.NextLevelCost))
+            if (currentCycleProgressReader.GetCurrentCash().HasAmount(upgrade.NextLevelCost))
             {
                 if (upgrade.Level == 0)
                 {
@@ -149,7 +149,7 @@ namespace IdleCore
             Cash fullUnlockCost = DBs.CommonWorldSettings.WorldSettings[currentCycleProgressReader.GetCurrentWorldID()].NextWorldUnlockCost;
             Cash cost = fullUnlockCost * costReduction;
 
-            if (currentCycleProgressReader.GetCurrentCash().HasAmmount(cost))
+            if (currentCycleProgressReader.GetCurrentCash().HasAmount(cost))
             {
                 Cash cashToAdd = fullUnlockCost - cost;
                 currentCycleProgressWriter.AddCurrentCash(cashToAdd);
@@ -175,7 +175,7 @@ namespace IdleCore
                     currentCycleProgressWriter.OnWorldChanged();
                     coreEvents.OnWorldReloaded(false, currentCycleProgressReader.GetCurrentWorldID());
 
-                    TryUnlockNextWorldAchievment();
+                    TryUnlockNextWorldAchievement();
                 }
             }
         }
@@ -184,7 +184,7 @@ namespace IdleCore
         /// The achievement is unlocked only when the ranking service is authenticated and the world
         /// type maps to an achievement.
         /// </summary>
-        private void TryUnlockNextWorldAchievment()
+        private void TryUnlockNextWorldAchievement()
         {
             if (CrimsonPlugins.RankingCloudAdapter.Instance.p_rankingInstance.p_IsAuthenticated)
             {

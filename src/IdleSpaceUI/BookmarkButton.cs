@@ -112,11 +112,11 @@ namespace IdleSpaceUI
 
         }
 
-        private void SetButtonBackgroundActive(bool isNomalActive)
+        private void SetButtonBackgroundActive(bool isNormalActive)
         {
-            normalBG.gameObject.SetActive(isNomalActive);
-            pressedBG.SetActive(!isNomalActive);
-            visualItem.RefreshIconBg(isNomalActive,isLocked);
+            normalBG.gameObject.SetActive(isNormalActive);
+            pressedBG.SetActive(!isNormalActive);
+            visualItem.RefreshIconBg(isNormalActive,isLocked);
         }
 
         private void LockedButtonAction()

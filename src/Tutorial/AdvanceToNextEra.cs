@@ -24,7 +24,7 @@ namespace Tutorial
 
             // Waits every frame until the player can pay, the buildings tab is open, no popup is
             // open and no scroll is being dragged.
-            while (!IdleCoreManager.Instance.UIReader.GetCurrentCash().HasAmmount(cost) 
+            while (!IdleCoreManager.Instance.UIReader.GetCurrentCash().HasAmount(cost) 
                 || !data.IsTabActive(IdleSpaceUI.BookmarkType.Buildings) 
                 || data.IsAnyPopupActive()
                 || data.IsPointerDownInAnyScroll())

@@ -31,7 +31,7 @@ namespace Tutorial
             // Waits until the delay has passed and the player can pay for that upgrade, with no
             // popup and no scroll drag.
             while (GetSecondsFromPartStart() < delay 
-                || !IdleCoreManager.Instance.UIReader.GetCurrentCash().HasAmmount(info.NextLevelCost) 
+                || !IdleCoreManager.Instance.UIReader.GetCurrentCash().HasAmount(info.NextLevelCost) 
                 || data.IsAnyPopupActive()
                 || data.IsPointerDownInAnyScroll())
             {

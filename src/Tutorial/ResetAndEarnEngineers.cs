@@ -51,11 +51,11 @@ namespace Tutorial
         {
             data.SetBookmarkLockedState(IdleSpaceUI.BookmarkType.Engineers, false);
             data.DisableScrollsInput();
-            TutorialOverlay.Instance.ActivateTutorialForButton(data.EngineersButton.gameObject, OnOpenEngineerstTabButton, TutorialStory.OpenResetScreen, null);
+            TutorialOverlay.Instance.ActivateTutorialForButton(data.EngineersButton.gameObject, OnOpenEngineersTabButton, TutorialStory.OpenResetScreen, null);
                
         }
 
-        private void OnOpenEngineerstTabButton()
+        private void OnOpenEngineersTabButton()
         {
             SelbeDor.Milestones.TutorialResetTabOpened.LogEvent();
             TurnOnResetVisuals();

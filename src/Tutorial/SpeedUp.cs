@@ -71,7 +71,7 @@ namespace Tutorial
         private void OnSpeedUpPopupOpened()
         {
             SelbeDor.Milestones.TutorialSpeedupPopupOpened.LogEvent();
-            TutorialOverlay.Instance.ActivateTutorialForButton(data.SpeedUpButtonInPupup, OnEnd, TutorialStory.UseSpeedUp, null);
+            TutorialOverlay.Instance.ActivateTutorialForButton(data.SpeedUpButtonInPopup, OnEnd, TutorialStory.UseSpeedUp, null);
         }
 
         private void OnEnd()

@@ -41,7 +41,7 @@ namespace Tutorial
 
         public UISpeedUpManager SpeedUpManager;
         public GameObject SpeedUpButton;
-        public GameObject SpeedUpButtonInPupup;
+        public GameObject SpeedUpButtonInPopup;
 
         public void DisableScrollsInput()
         {
