@@ -97,7 +97,7 @@ public class ExperimentData
 
     public void DebugLog()
     {
-        Debug.Log($"ExperimentData:");
+        Debug.Log("ExperimentData:");
     }
 
     /// <summary>

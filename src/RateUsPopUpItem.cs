@@ -30,7 +30,7 @@ public class RateUsPopUpItem : MonoBehaviour
 
 	public void Refresh(UIVisualInfo info)
 	{
-		messageText.text = $"ENJOYING OUR GAME?\nRATE US <b>5 STARS</b>!";
+		messageText.text = "ENJOYING OUR GAME?\nRATE US <b>5 STARS</b>!";
 		RefreshVisual(info);
 	}
 

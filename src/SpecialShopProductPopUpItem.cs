@@ -100,7 +100,7 @@ public class SpecialShopProductPopUpItem : MonoBehaviour
         titleText.text = "CONGRATULATIONS!";
         if (specialProduct == SpecialShopProduct.TimeAccelerator)
         {
-            messageText.text = string.Format("YOU ARE ABOUT TO ACCELERATE YOUR CLOCK!");
+            messageText.text = "YOU ARE ABOUT TO ACCELERATE YOUR CLOCK!";
         }
         else if (specialProduct == SpecialShopProduct.GemsStack)
         {
