@@ -108,8 +108,6 @@ namespace IdleCore
         /// </summary>
         public void TryBuyUpgrade(Upgrade upgrade)
         {
-            int worldID = CachedPlayerData.WorldID;
-
             if (currentCycleProgressReader.GetCurrentCash().HasAmount(upgrade.NextLevelCost))
             {
                 if (upgrade.Level == 0)
@@ -155,10 +153,6 @@ namespace IdleCore
                 currentCycleProgressWriter.AddCurrentCash(cashToAdd);
 
                 int worldID = currentCycleProgressReader.GetCurrentWorldID();
-                int buildingsBuiltCount = currentCycleProgressReader.GetCurrentBuildingsCount();
-                string incomeExp = $"{IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString().value}E+{IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString().exponent}";
-                int engineersCount = (int)currentCycleProgressReader.GetCurrentEngineersCount();
-                string buildingsStatusInfo = currentCycleProgressReader.GetCurrentBuildingsLevelInformation();
 
                 DeviceData.FirstBuildingUpgradeAfterWorldAdvance = true;
 
@@ -204,10 +198,6 @@ namespace IdleCore
         {
             double engineersAfterReset = currentCycleProgressReader.GetEngineersCountAfterReset();
             double engineersCount = currentCycleProgressReader.GetCurrentEngineersCount();
-            int worldID = currentCycleProgressReader.GetCurrentWorldID();
-            int buildingsBuiltCount = currentCycleProgressReader.GetCurrentBuildingsCount();
-            string incomeExp = $"{IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString().value}E+{IdleCoreManager.Instance.UIReader.GetTotalIncomes(true).ValueAsString().exponent}";
-            string buildingsStatusInfo = currentCycleProgressReader.GetCurrentBuildingsLevelInformation();
             int resetNumber = currentCycleProgressReader.GetResetNumber();
 
             if (engineersCount == 0)
