@@ -31,7 +31,7 @@ public class JumpNowButtonController : MonoBehaviour
 	{
 		Cash cash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
 		// In free mode the button is active whatever the player's cash.
-		return CashExtensions.HasAmount(cash, cost) || isForFree;
+		return cash.HasAmount(cost) || isForFree;
 	}
 
 	public void RefreshStuffWhenButtonStateChanged(bool active, UITheme theme)

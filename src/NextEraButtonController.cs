@@ -30,7 +30,7 @@ public class NextEraButtonController : MonoBehaviour
 		{
 			Cash cost = DBs.CommonWorldSettings.WorldSettings[CachedPlayerData.WorldID].NextWorldUnlockCost;
 			Cash cash = IdleCoreManager.Instance.UIReader.GetCurrentCash();
-			return CashExtensions.HasAmount(cash, cost);
+			return cash.HasAmount(cost);
 		}
 		return false;
 	}

@@ -38,7 +38,7 @@ public class PremiumProductBoughtPopUpItem : MonoBehaviour
 	public void OnClaimButtonClicked()
 	{
 		// The claim button buys the product, then closes the dialog and clears the pop-up flag.
-		Singleton<IdleCoreManager>.Instance.UIWriter.TryBuyPremiumProduct(product);
+		IdleCoreManager.Instance.UIWriter.TryBuyPremiumProduct(product);
 		DisableObject();
 	}
 
