@@ -38,7 +38,7 @@ public class BuildingVisualItem : UIRefreshableItem
     private int buildingID;
     private int buildingLevel;
     private bool isIncomePerSecondModeEnabled;
-    private UnityEngine.RenderTexture modelRenderTexture;
+    private RenderTexture modelRenderTexture;
     private ScreenPlane plane;
 
     public void Init(BuildingVisualInfo info)
@@ -166,7 +166,7 @@ public class BuildingVisualItem : UIRefreshableItem
 
         Vector2 textureSize = CommonMethods.GetRenderTextureSize(modelTextureRect);
 
-        modelRenderTexture = new UnityEngine.RenderTexture((int) textureSize.x, (int) textureSize.y, 32);
+        modelRenderTexture = new RenderTexture((int) textureSize.x, (int) textureSize.y, 32);
         modelRenderTexture.name = $"{nameText.text}_RenderTexture_{textureSize}x{textureSize}";
         plane.Camera.targetTexture = modelRenderTexture;
         // Clears to zero alpha so the card background shows around the model.

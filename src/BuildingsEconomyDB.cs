@@ -4,7 +4,7 @@ using System.Globalization;
 
 using UnityEngine;
 
-[System.Serializable]
+[Serializable]
 public class BuildingInfo
 {
     [SerializeField] int buildingID;
@@ -28,7 +28,7 @@ public class BuildingInfo
     }
 }
 
-[System.Serializable]
+[Serializable]
 public class BuildingLevelInfo
 {
     [SerializeField] double cost;

@@ -26,7 +26,7 @@ public static class CrimsonDate
 
     private static bool offsetInitialized = false;
     private static TimeSpan cachedOffset = new TimeSpan();
-    private static string path = CommonMethods.CombinePaths(new string[] { Environment.GetFolderPath(Environment.SpecialFolder.Personal), "CrimsonDate.txt" });
+    private static string path = CommonMethods.CombinePaths(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "CrimsonDate.txt");
 
     private static TimeSpan CrimsonDateOffset
     {

@@ -93,9 +93,9 @@ public class SettingsMusicButtonController : MonoBehaviour
 
 	private void RefreshVisual(UIVisualInfo info)
 	{
-		this.mainBG.color = info.UpgradeButtonNormalMainBG;
-		this.secondBG.color = info.UpgradeButtonNormalSecondBG;
-		this.stateText.color = info.TextsColor;
+		mainBG.color = info.UpgradeButtonNormalMainBG;
+		secondBG.color = info.UpgradeButtonNormalSecondBG;
+		stateText.color = info.TextsColor;
 	}
 
 	private void Refresh()

@@ -53,10 +53,10 @@ public class StoryNoteController : UIRefreshableItem
             // Colours come from the theme whose WorldID matches the player's current world. The
             // lookup runs once for each text.
             storyNoteInfoText.color = 
-                DBs.UIThemeDB.Themes.Find((UITheme x) => x.WorldID == CachedPlayerData.WorldID)
+                DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID)
                     .StandardSecondaryButtonsIconsPreset.r;
             storyNoteInfoTextShadow.color =
-                DBs.UIThemeDB.Themes.Find((UITheme x) => x.WorldID == CachedPlayerData.WorldID)
+                DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID)
                     .StandardSecondaryButtonsIconsPreset.b;
         }
         else
@@ -71,10 +71,10 @@ public class StoryNoteController : UIRefreshableItem
             // The disabled preset uses its g and r channels here, while the active branch uses r
             // and b.
             storyNoteInfoText.color = 
-                DBs.UIThemeDB.Themes.Find((UITheme x) => x.WorldID == CachedPlayerData.WorldID)
+                DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID)
                     .StandardSecondaryButtonsDisabledPreset.g;
             storyNoteInfoTextShadow.color =
-                DBs.UIThemeDB.Themes.Find((UITheme x) => x.WorldID == CachedPlayerData.WorldID)
+                DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID)
                     .StandardSecondaryButtonsDisabledPreset.r;
         }
     }

@@ -159,7 +159,7 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
         wasReset = false;
     }
 
-    private void OnReset(IdleCore.Cash engineersGained)
+    private void OnReset(Cash engineersGained)
     {
         wasReset = true;
         scrollRectInput.SetScrollNormalizedPosition(1);
@@ -288,22 +288,22 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     /// </summary>
     private void RegisterDelegates()
     {
-        IdleCore.CoreEventsUnityImpl.OnBuildingBoughtAction += OnBuildingBought;
-        IdleCore.CoreEventsUnityImpl.OnBuildingUpgradedAction += OnBuildingUpgraded;
+        CoreEventsUnityImpl.OnBuildingBoughtAction += OnBuildingBought;
+        CoreEventsUnityImpl.OnBuildingUpgradedAction += OnBuildingUpgraded;
         actionAnimation.OnAnimationEnd += OnActionAnimationEnd;
         scrollRect.onValueChanged.AddListener(TryDeactivateScreenElements);
-        IdleCore.CoreEventsUnityImpl.OnWorldChangedAction += OnWorldChanged;
-        IdleCore.CoreEventsUnityImpl.OnWorldResetAction += OnReset;
+        CoreEventsUnityImpl.OnWorldChangedAction += OnWorldChanged;
+        CoreEventsUnityImpl.OnWorldResetAction += OnReset;
     }
 
     private void UnregisterDelegates()
     {
-        IdleCore.CoreEventsUnityImpl.OnBuildingBoughtAction -= OnBuildingBought;
-        IdleCore.CoreEventsUnityImpl.OnBuildingUpgradedAction -= OnBuildingUpgraded;
+        CoreEventsUnityImpl.OnBuildingBoughtAction -= OnBuildingBought;
+        CoreEventsUnityImpl.OnBuildingUpgradedAction -= OnBuildingUpgraded;
         actionAnimation.OnAnimationEnd -= OnActionAnimationEnd;
         scrollRect.onValueChanged.RemoveListener(TryDeactivateScreenElements);
-        IdleCore.CoreEventsUnityImpl.OnWorldChangedAction -= OnWorldChanged;
-        IdleCore.CoreEventsUnityImpl.OnWorldResetAction -= OnReset;
+        CoreEventsUnityImpl.OnWorldChangedAction -= OnWorldChanged;
+        CoreEventsUnityImpl.OnWorldResetAction -= OnReset;
         PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;
     }
 

@@ -15,7 +15,7 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
 {
     [SerializeField]
     [Required]
-    private UnityEngine.Transform waterfall;
+    private Transform waterfall;
     [SerializeField]
     [Required]
     private GameObject upgradePrefab;
@@ -30,10 +30,10 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
     private RotationAnimation actionAnimation;
     [SerializeField]
     [Required]
-    private UnityEngine.UI.Image bg;
+    private Image bg;
     [SerializeField]
     [Required]
-    private UnityEngine.UI.Image bgPattern;
+    private Image bgPattern;
     [SerializeField]
     [Required]
     private UIUpgradesScreenHeaderVisualManager headerVisualManager;
@@ -61,8 +61,8 @@ public class UIUpgradesScreenVisualManager : UIRefreshableItem
         // handed to the tutorial data.
         InitScreenListElements();
         this.tutorialData.researchScrollRect = scrollRect;
-        this.tutorialData.researchScrollRectInput = this.scrollRectInput;
-        this.tutorialData.ResearchBG = this.scrollRectInput.GetComponent<RectTransform>();
+        this.tutorialData.researchScrollRectInput = scrollRectInput;
+        this.tutorialData.ResearchBG = scrollRectInput.GetComponent<RectTransform>();
         // Cloud data replaces the player state, so the list is rebuilt from scratch rather than
         // diffed.
         PlayerDataCloudBridge.OnCloudLoaded -= OnCloudLoaded;

@@ -13,7 +13,7 @@ public class UIWithdrawConsentPopupVisualManager : UIRefreshableItem
     private GameObject holder;
     [SerializeField]
     [Required]
-    private UnityEngine.UI.Image mainAreaBg;
+    private Image mainAreaBg;
     [SerializeField]
     [Required]
     private TextMeshProUGUI title;
