@@ -89,10 +89,10 @@ public class SettingsPopUpItem : MonoBehaviour
     /// </summary>
     void Update()
     {
-        var summaryGenerationSession = IdleCoreManager.Instance.UIReader.GetCurrentSessionIncome();
+        var sessionIncome = IdleCoreManager.Instance.UIReader.GetCurrentSessionIncome();
         coinsGenerated.text = string.Format("YOU HAVE GENERATED: {0} {1} {2}",
-            summaryGenerationSession.ValueAsString().value,
-            summaryGenerationSession.ValueAsString().suffix,
+            sessionIncome.ValueAsString().value,
+            sessionIncome.ValueAsString().suffix,
             DBs.CommonSettings.StatsCoinTemplate);
     }
 

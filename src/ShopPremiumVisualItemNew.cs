@@ -89,10 +89,10 @@ public class ShopPremiumVisualItemNew : UIRefreshableItem, IShopItem
         {
             var engineersLeft = new Cash(
                 IdleCoreManager.Instance.UIReader.GetEngineersCountAfterReset());
-            var s = string.Format("{0} {1}", engineersLeft.ValueAsString().value, engineersLeft.ValueAsString().suffix);
+            var engineersAmount = string.Format("{0} {1}", engineersLeft.ValueAsString().value, engineersLeft.ValueAsString().suffix);
             // Passes the formatted count into the ENG_AMOUNT parameter; the final true argument is
             // passed each frame.
-            paramsManager.SetParameterValue("ENG_AMOUNT", s, true);
+            paramsManager.SetParameterValue("ENG_AMOUNT", engineersAmount, true);
         }
     }
 

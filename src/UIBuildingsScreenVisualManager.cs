@@ -126,16 +126,16 @@ public class UIBuildingsScreenVisualManager : UIRefreshableItem
     {
         // Heights are scaled by the canvas scale so they match world-space positions. A 200-unit
         // element at scale 0.5 has a half-height of 50.
-        var targetHeight = (target.rect.height * canvasScaler.transform.lossyScale.y) / 2f;
-        var viewportHeight = (viewport.rect.height * canvasScaler.transform.lossyScale.y) / 2f;
+        var targetHalfHeight = (target.rect.height * canvasScaler.transform.lossyScale.y) / 2f;
+        var viewportHalfHeight = (viewport.rect.height * canvasScaler.transform.lossyScale.y) / 2f;
         // An element that only partly overlaps the viewport still counts as visible.
-        if (target.position.y - targetHeight > viewport.position.y + viewportHeight)
+        if (target.position.y - targetHalfHeight > viewport.position.y + viewportHalfHeight)
         {
             // Above the top edge.
             return false;
         }
 
-        if (target.position.y + targetHeight < viewport.position.y - viewportHeight)
+        if (target.position.y + targetHalfHeight < viewport.position.y - viewportHalfHeight)
         {
             // Below the low edge.
             return false;
