@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A switch handle that is either clicked or dragged. A click comes from the Button on this object;
-/// the stand-in engine has no pointer to drag it with.
+/// nothing here raises OnMouseDragEnded.
 /// </summary>
 [RequireComponent(typeof(Button))]
 public class DraggableButton : MonoBehaviour

@@ -56,12 +56,12 @@ public class SpecialShopElementVisualItemNew : UIRefreshableItem, IShopItem
         // Only for objects
         TryCreateModelTexture();
     }
-    /// <summary>
-    /// Themed with the shop colours rather than the upgrade colours the other shop items use.
-    /// </summary>
     public override void InitialSetup()
     {
     }
+    /// <summary>
+    /// Themed with the shop colours rather than the upgrade colours the other shop items use.
+    /// </summary>
     public override void RefreshTheme(UITheme theme)
     {
         nameText.color = theme.ShopScreenElemNameTextColor;
