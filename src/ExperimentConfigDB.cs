@@ -55,9 +55,9 @@ public class ExperimentConfigDB : ScriptableObject
             var weights = RV.RV.ExperimentWeights.TrimEnd(';').Split(';'); // index-weight pairs separated by ';'. Use int to avoid errors on different formats for float
             var isAnyWeightGreaterThanZero = false;
             
-            foreach (var d in weights)
+            foreach (var entry in weights)
             {
-                var pair = d.Split('-');
+                var pair = entry.Split('-');
                 var index = int.Parse(pair[0]);
                 var weight = int.Parse(pair[1]);
                 

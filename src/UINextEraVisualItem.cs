@@ -117,11 +117,11 @@ public class UINextEraVisualItem : UIRefreshableItem
         {
             // A free jump passes a cost modifier of 0. A watched video passes fastCostmodifier,
             // 0.5 by default, against 1 for a normal advance.
-            var cost = freeJumpNow ? 0 : fastCostmodifier;
+            var costModifier = freeJumpNow ? 0 : fastCostmodifier;
 
             ScreenFader.Instance.FadeInOut(0.3f, 0.3f, Color.white, 0.1f, callbackWhenCovered: () =>
             {
-                IdleCoreManager.Instance.UIWriter.TryGoToNextWorld(cost);
+                IdleCoreManager.Instance.UIWriter.TryGoToNextWorld(costModifier);
             });
         }
     }
