@@ -6,7 +6,7 @@ public enum IronSourceBannerSize
     BANNER = 1,
     LARGE_BANNER = 2,
     RECTANGLE_BANNER = 3,
-    [System.ObsoleteAttribute]
+    [System.Obsolete]
     TABLET_BANNER = 4,
     SMART_BANNER = 5,
 }

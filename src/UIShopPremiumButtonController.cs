@@ -48,7 +48,7 @@ public class UIShopPremiumButtonController : MonoBehaviour
         // The shown boost doubles per level: level 0 shows 2, level 2 shows 8.
         description.SetParameterValue("BOOSTER_BOOST", Mathf.Pow(2, pocketBoosterLevel + 1).ToString(), true);
         // The cost is rounded to a whole number for display.
-        upgradeCostText.SetText(System.Convert.ToInt32(itemPrice).ToString());
+        upgradeCostText.SetText(Convert.ToInt32(itemPrice).ToString());
     }
 
     public void OnBuyButtonClicked()
