@@ -255,7 +255,7 @@ public class BuildingVisualItem : UIRefreshableItem
             incomeText.color = DBs.UIThemeDB.Themes.Find(x => x.WorldID == CachedPlayerData.WorldID)
                 .UpgradesScreenBonusTextMainColor;
 
-            // Short cycles are shown per second. Example: 100 income every 0.5 s is shown as 200 /
+            // Short cycles are shown per second. Example: 100 income every 0.25 s is shown as 400 /
             // s, while a cycle longer than the cap shows the raw amount per cycle.
             if (IdleCoreManager.Instance.UIReader.GetBuildingIncomeTime(buildingID, buildingLevel) <=
                 DBs.CommonSettings.IncomeTimeCap)

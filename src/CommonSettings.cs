@@ -45,7 +45,7 @@ public class CommonSettings : ScriptableObject
         // The upper limit on a building's level.
         maxBuildingLevel = 999;
         upgradesListCount = 5;
-        // A cap on a building's cycle time.
+        // Cycle times up to this many seconds show income per second.
         incomeTimeCap = 0.33;
         startCash = 50;
         // Each engineer adds 0.05, so 20 engineers add 1.0.
