@@ -106,8 +106,8 @@ namespace IdleCore
 
         /// <summary>
         /// Returns the bonus as a whole percent: level × UpgradeMultiplier × 100, truncated, so
-        /// level 3 with an UpgradeMultiplier of 0.1 gives 30. The cash upgrade level is the last list entry whatever
-        /// buildingID is passed.
+        /// level 3 with an UpgradeMultiplier of 0.1 gives 30. The cash upgrade level is the last
+        /// list entry whatever buildingID is passed.
         /// </summary>
         public int GetBuildingUpgradeBonus(int buildingID)
         {
